@@ -1,0 +1,9 @@
+namespace BriviNex.EasyOpc.NetApi.DataAccess
+{
+    /// <summary>
+    /// NetApiCache classes.
+    /// </summary>
+    class NamespaceDoc
+    {
+    }
+}

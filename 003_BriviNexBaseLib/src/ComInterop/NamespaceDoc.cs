@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.ComInterop
+{
+    /// <summary>
+    /// Contains definitions related to COM interoperability.
+    /// </summary>
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,52 @@
+using System.ComponentModel;
+using System.Globalization;
+using JetBrains.Annotations;
+
+namespace BriviNex.BaseLib
+{
+    #region Component Developer Stuff
+
+    #region Converters
+
+    /// <summary>
+    /// <see cref="EndpointDescriptor"/> converter class.
+    /// </summary>
+    /// <remarks>
+    /// This class is an extension of standard .NET converter classes. Described in online help of .NET SDK.
+    /// </remarks>
+    internal class EndpointDescriptorConverter : ExpandableObjectConverter
+    {
+        #region Overrides
+
+        /// <summary>
+        /// Converts the given object to the type of this converter.
+        /// </summary>
+        /// <param name="context">
+        /// An <see cref="ITypeDescriptorContext"/> that provides a format context. May be null.
+        /// </param>
+        /// <param name="culture">
+        /// A <see cref="CultureInfo"/> value. If <c>null</c> is passed, the current culture is assumed.
+        /// </param>
+        /// <param name="value">
+        /// The item value to convert. Can be null.
+        /// </param>
+        /// <returns>
+        /// An object that represents the converted <paramref name="value"/>.
+        /// </returns>
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1820:TestForEmptyStringsUsingStringLength")]
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("BriviNex.Contracts", "CX5100:ArgumentNotNullRequires")]
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture,
+            object value)
+        {
+            string valueAsString = value as string;
+            // An empty string creates an ObjectDescriptor, not an EndpointDescriptor. Any other
+            // input goes to the base converter.
+            if ((valueAsString != null) && (valueAsString == ""))
+                return new ObjectDescriptor();
+            return base.ConvertFrom(context, culture, value);
+        }
+        #endregion
+    }
+    #endregion
+    #endregion
+}

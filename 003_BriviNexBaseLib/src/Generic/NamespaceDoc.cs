@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+
+namespace BriviNex.BaseLib.Generic
+{
+    /// <summary>
+    /// This class exists to have a place to attach namespace level documentation and attributes.
+    /// </summary>
+    [CompilerGenerated]
+    internal class NamespaceDoc
+    {
+    }
+}

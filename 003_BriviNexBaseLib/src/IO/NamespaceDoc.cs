@@ -1,0 +1,9 @@
+namespace BriviNex.BaseLib.IO
+{
+	/// <summary>
+	///   File and stream I/O.
+	/// </summary>
+	internal class NamespaceDoc
+	{
+	}
+}

@@ -1,0 +1,11 @@
+namespace BriviNex.BaseLib.Licensing
+{
+
+/// <summary>
+/// Holds only the namespace documentation and has no members.
+/// </summary>
+internal class NamespaceDoc
+{
+}
+
+}

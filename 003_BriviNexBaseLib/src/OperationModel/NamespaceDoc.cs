@@ -1,0 +1,10 @@
+namespace BriviNex.BaseLib.OperationModel
+{
+    /// <summary>
+    /// Namespace-level documentation. This class is not intended to be used directly from your code.
+    /// </summary>
+
+    internal class NamespaceDoc
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace BriviNex.BaseLib.Persistence
+{
+    /// <summary>
+    /// Not for user code.
+    /// </summary>
+    internal class NamespaceDoc {}
+}

@@ -1,0 +1,7 @@
+namespace BriviNex.BaseLib.Security.Cryptography
+{
+    /// <summary>
+    /// Not for user code.
+    /// </summary>
+    internal class NamespaceDoc {}
+}

@@ -1,0 +1,7 @@
+namespace BriviNex.BaseLib.Security.Cryptography.X509Certificates.Extensions
+{
+    /// <summary>
+    /// Not for user code.
+    /// </summary>
+    internal class NamespaceDoc {}
+}
