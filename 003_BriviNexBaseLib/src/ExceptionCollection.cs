@@ -33,7 +33,6 @@ namespace BriviNex.BaseLib
         /// <summary>
         /// Constructs a default (empty) <see cref="ExceptionCollection"/> instance.
         /// </summary>
-        [ComVisible(true)]
         public ExceptionCollection()
         {
         }
@@ -44,7 +43,6 @@ namespace BriviNex.BaseLib
         /// <param name="list">
         /// An <see cref="IList{T}"/> object containing a set of exceptions to be referenced by the <see cref="ExceptionCollection"/>.
         /// </param>
-        [ComVisible(false)]
         public ExceptionCollection([NotNull] IList<Exception> list)
             : base(list)
         {

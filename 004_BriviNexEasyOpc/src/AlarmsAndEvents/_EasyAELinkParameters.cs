@@ -22,7 +22,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         /// interface.
         /// </summary>
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         string ToString();
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames", MessageId = "obj")]
@@ -35,7 +35,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [System.ComponentModel.Description("Gets the Type of the current Link.")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         System.Type GetType();
         #endregion
 

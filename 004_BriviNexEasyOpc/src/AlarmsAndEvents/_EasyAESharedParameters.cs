@@ -21,7 +21,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         /// <summary>
         /// These members are redeclared for exposure through the COM dual interface.
         /// </summary>
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
         string ToString();
 
@@ -35,7 +35,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [System.ComponentModel.Description("Gets the Type of the current Link.")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         System.Type GetType();
         #endregion
 

@@ -7,22 +7,21 @@ using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.Browsing.Extensions;
 using BriviNex.BaseLib.Collections.Generic.Extensions;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.BaseLib.Connectivity.Point
 {
     /// <summary>
     /// A browse point service that does not support any points.
     /// </summary>
-    [Tester(typeof(PropertyBehaviorTester))]
-    [Tester(typeof(InvalidDataMemberTester))]
-    [Tester(typeof(ValidDataMemberTester))]
-    [Tester(typeof(EquivalenceTester))]
-    [Tester(typeof(DataContractSerializationTester))]
-    [Tester(typeof(XmlSerializationTester))]
-    [Tester(typeof(BinarySerializationTester))]
-    [Tester(typeof(DefaultCtorTester))]
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.ValidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.EquivalenceTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 #if !WindowsCE
     [ComVisible(false)]
 #endif

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 using JetBrains.Annotations;
 
 namespace BriviNex.BaseLib.Connectivity.Point
@@ -9,13 +8,13 @@ namespace BriviNex.BaseLib.Connectivity.Point
 	/// <summary>
 	/// Point change event arguments with untyped point, parameters and arguments.
 	/// </summary>
-	[Tester(typeof(PropertyBehaviorTester))]
-    [Tester(typeof(InvalidDataMemberTester))]
-    [Tester(typeof(ValidDataMemberTester))]
-    [Tester(typeof(EquivalenceTester))]
-    [Tester(typeof(DataContractSerializationTester))]
-    [Tester(typeof(XmlSerializationTester))]
-    [Tester(typeof(BinarySerializationTester))]
+	[Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.ValidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.EquivalenceTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 #if !WindowsCE
     [ComVisible(false)]
 #endif

@@ -21,7 +21,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         /// The System.Object members are redeclared here so that COM clients see them on the dual
         /// interface; removing one drops it from the exported vtable and dispatch table.
         /// </summary>
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
         string ToString();
 
@@ -36,7 +36,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         [System.ComponentModel.Description("Returns a hash code for the current object.")]
         int GetHashCode();
 
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Gets the Type of the current instance.")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]

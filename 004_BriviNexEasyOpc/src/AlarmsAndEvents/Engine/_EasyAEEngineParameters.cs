@@ -21,7 +21,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         /// the COM contract, so reorder or add members only with a new GUID.
         /// </summary>
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         string ToString();
 
         [System.ComponentModel.Description("Determines whether the specified object is equal to the current object.")]
@@ -34,7 +34,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.Engine
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
         [System.ComponentModel.Description("Gets the Type of the current instance.")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         System.Type GetType();
         #endregion
 

@@ -23,7 +23,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// <summary>
         /// These members are redeclared so that COM callers can reach them on the dual interface.
         /// </summary>
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
         string ToString();
 
@@ -34,7 +34,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         [System.ComponentModel.Description("Returns a hash code for the current object.")]
         int GetHashCode();
 
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Gets the Type of the current instance.")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]

@@ -24,7 +24,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// This interface restates the members of _AEEventsSubscriptionArguments for COM and must
         /// stay in step with it.
         /// </summary>
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         [System.ComponentModel.Description("Returns a string that represents the current object.")]
         string ToString();
 
@@ -38,7 +38,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1716:IdentifiersShouldNotMatchKeywords", MessageId = "GetType")]
         [System.ComponentModel.Description("Gets the Type of the current instance.")]
-        [return: JetBrains.Annotations.CanBeNull]
+        [JetBrains.Annotations.CanBeNull]
         System.Type GetType();
         #endregion
 

@@ -11,7 +11,6 @@ using BriviNex.BaseLib.Collections.Generic.Utilities;
 using BriviNex.BaseLib.Composition;
 using BriviNex.BaseLib.Facets;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 using JetBrains.Annotations;
 
 namespace BriviNex.BaseLib.Connectivity.Point.Composition
@@ -20,15 +19,15 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
 	/// Compositor that combines multiple browse point services.
 	/// </summary>
 	[Facet(typeof(Forms.Connectivity.Browsing.BrowsePointServiceCompositorNodePresentation), typeof(Forms.Browsing.INodePresentation), "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}")]
-	[Tester(typeof(DataContractSerializationTester))]
-	[Tester(typeof(XmlSerializationTester))]
-	[Tester(typeof(InvalidDataMemberTester))]
-	[Tester(typeof(BinarySerializationTester))]
-	[Tester(typeof(DefaultCtorTester))]
-	[Tester(typeof(DefaultCtorTester))]
-	[Tester(typeof(EquivalenceTester))]
-	[Tester(typeof(PropertyBehaviorTester))]
-	[Tester(typeof(ValidDataMemberTester))]
+	[Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.InvalidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.EquivalenceTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+	[Tester("BriviNex.UnitTestLib.Testers.ValidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 	[SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
 	[SuppressMessage("Microsoft.Naming", "CA1710:IdentifiersShouldHaveCorrectSuffix")]
 #if !WindowsCE

@@ -2,28 +2,27 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using BriviNex.BaseLib.Testing;
-using BriviNex.UnitTestLib.Testers;
 
 namespace BriviNex.BaseLib.Connectivity.Point.Composition
 {
     /// <summary>
     /// Compositor that combines multiple subscribe point services.
     /// </summary>
-    [Tester(typeof(EquivalenceTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.EquivalenceTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [SuppressMessage("Microsoft.Naming", "CA1710:IdentifiersShouldHaveCorrectSuffix")]
-    [Tester(typeof(DefaultCtorTester))]
-    [Tester(typeof(XmlSerializationTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     [CLSCompliant(true)]
     [SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
-    [Tester(typeof(BinarySerializationTester))]
-    [Tester(typeof(DataContractSerializationTester))]
-    [Tester(typeof(DefaultCtorTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.BinarySerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 #if !WindowsCE
     [ComVisible(false)]
 #endif
-    [Tester(typeof(InvalidDataMemberTester))]
-    [Tester(typeof(PropertyBehaviorTester))]
-    [Tester(typeof(ValidDataMemberTester))]
+    [Tester("BriviNex.UnitTestLib.Testers.InvalidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.PropertyBehaviorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
+    [Tester("BriviNex.UnitTestLib.Testers.ValidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     public class SubscribePointServiceCompositor : OperatePointServiceCompositor<ISubscribePointService>, ISubscribePointService
     {
         /// <summary>
