@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         public OpcTechnologies SupportedTechnologies
         {
-            get { return OpcTechnologies.OpcCom | OpcTechnologies.OpcXmlDa; }
+            get { return OpcTechnologies.Com | OpcTechnologies.Xml; }
         }
 
         public ServerElementCollection BrowseServers(string location, OpcTechnologies technologies)
@@ -132,13 +132,13 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             // Each requested technology adds one failure. With both flags, SingleOrAggregate
             // combines them into one exception, and CheckException then throws it wrapped as
             // OpcException.
-            if ((technologies & OpcTechnologies.OpcCom) != 0)
+            if ((technologies & OpcTechnologies.Com) != 0)
             {
                 exceptionList.Add(new NotImplementedException(string.Format(CultureInfo.CurrentCulture,
                     Resource1.NetApiEasyDAClient_BrowseServers_OPCCOMNotImplemented_TextFormat, location)));
             }
 
-            if ((technologies & OpcTechnologies.OpcXmlDa) != 0)
+            if ((technologies & OpcTechnologies.Xml) != 0)
             {
                 exceptionList.Add(new NotSupportedException(string.Format(CultureInfo.CurrentCulture,
                     Resource1.NetApiEasyDAClient_BrowseServers_OPCXMLDANotSupported_TextFormat, location)));

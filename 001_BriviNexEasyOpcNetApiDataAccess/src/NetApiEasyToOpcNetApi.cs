@@ -1185,14 +1185,14 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 case DABrowseFilter.None:
                     noBrowse = true;
                     return browseFilters;
-                case DABrowseFilter.BranchesOnly:
+                case DABrowseFilter.Branches:
                     browseFilters.BrowseFilter = browseFilter.branch;
                     break;
                 case DABrowseFilter.Flat:
                     // Flat browsing is rejected with an exception, which BrowseNodes catches and
                     // throws again through CheckException.
                     throw new NotSupportedException(Resource1.ToDaBrowseFilters_DABrowseFilterFlatIsNotSupported_Text);
-                case DABrowseFilter.LeavesOnly:
+                case DABrowseFilter.Leaves:
                     browseFilters.BrowseFilter = browseFilter.item;
                     removeHasChildren = true;
                     break;

@@ -42,5 +42,25 @@ namespace BriviNex.EasyOpc
         /// </summary>
         [Description("All technologies.")]
         All = Unknown | Com | Xml,
+        /// <summary>
+        /// OPC client-server specifications. No server this library connects to reports it.
+        /// </summary>
+        [Description("OPC client-server specifications.")]
+        ClientServer = 8,
+        /// <summary>
+        /// OPC Complex Data. No server this library connects to reports it.
+        /// </summary>
+        [Description("OPC Complex Data.")]
+        ComplexData = 16,
+        /// <summary>
+        /// OPC alarms. No server this library connects to reports it.
+        /// </summary>
+        [Description("OPC alarms.")]
+        Alarms = 32,
+        /// <summary>
+        /// Ticks. No server this library connects to reports it.
+        /// </summary>
+        [Description("Ticks.")]
+        Ticks = 64,
     }   
 }

@@ -13,6 +13,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Annotations;
 using BriviNex.BaseLib.Testing;
+using BriviNex.BaseLib.Diagnostics.Contracts;
 
 namespace BriviNex.EasyOpc
 {
@@ -61,7 +62,7 @@ namespace BriviNex.EasyOpc
 		{
 			// The collection must not be null. Each Contains lookup goes through the collection's
 			// own comparison, so a hashed set keeps this cheap.
-			Contract.RequiresArgumentNotNull(categoryCollection, "categoryCollection");
+			ContractUtils.RequiresNotNull(categoryCollection, "categoryCollection");
 
 			// Each identifier is checked on its own, so several flags can be set together. Unknown
 			// identifiers and duplicates are ignored, and an empty collection leaves every flag

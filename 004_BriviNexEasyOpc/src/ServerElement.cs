@@ -207,6 +207,17 @@ public sealed class ServerElement: _ServerElement, ISerializable, IXmlSerializab
     }
 
     /// <summary>
+    /// Copy constructor.
+    /// </summary>
+    /// <param name="serverElement">The server element to copy.</param>
+    public ServerElement([NotNull] ServerElement serverElement)
+        : this(serverElement.Technology, serverElement.UrlString, serverElement.Location, serverElement.Clsid,
+            serverElement.ClsidString, serverElement.ProgId, serverElement.VersionIndependentProgId,
+            serverElement.Description, serverElement.Vendor, serverElement.ServerCategories)
+    {
+    }
+
+    /// <summary>
     ///   Initializes a new instance of the ServerElement class from serialized data.
     /// </summary>
     /// <param name="info">Serialization information.</param>

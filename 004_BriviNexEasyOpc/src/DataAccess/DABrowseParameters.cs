@@ -302,6 +302,20 @@ public sealed class DABrowseParameters : Parameters, _DABrowseParameters, IClone
 	{
 	}
 
+	/// <summary>Initializes a new instance of the <see cref="DABrowseParameters"/> class.</summary>
+	/// <param name="browseFilter">A <see cref="DABrowseFilter"/> to specify which subset of nodes will be browsed (branches, leaves, or both).</param>
+	/// <param name="elementNameFilter">String to specify filter expression for element names.</param>
+	/// <param name="vendorFilter">String to specify an optional filter, a server specific string, for element names.</param>
+	public DABrowseParameters(DABrowseFilter browseFilter, [NotNull] string elementNameFilter, [NotNull] string vendorFilter) :
+		this(
+			browseFilter,
+			elementNameFilter,
+			vendorFilter,
+			DefaultDataTypeFilter,
+			DefaultAccessRightsFilter )
+	{
+	}
+
 	// Deserialization constructor, used by the runtime for binary serialization. The key names
 	// must match the ones written in GetObjectData. The string fields are assigned directly, while
 	// the other values go through their setters, so their contracts still run.

@@ -74,6 +74,7 @@ namespace BriviNex.EasyOpc.DataAccess
         [return: MarshalAs(UnmanagedType.Bool)]
         bool Match([MarshalAs(UnmanagedType.Interface)] [NotNull] object other);
 
+        Type GetType();
 
     }
 

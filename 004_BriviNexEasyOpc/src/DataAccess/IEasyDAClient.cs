@@ -18,7 +18,7 @@ namespace BriviNex.EasyOpc.DataAccess
     /// </summary>
     [ComVisible(false)]
     [Description("Allows simple access to OPC Data Access servers.")]
-    public interface IEasyDAClient
+    public partial interface IEasyDAClient
     {
         #region Infrastructure methods
 
