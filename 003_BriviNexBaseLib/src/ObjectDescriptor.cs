@@ -252,6 +252,21 @@ namespace BriviNex.BaseLib
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ObjectDescriptor" /> class with
+        /// the specified string and network security.
+        /// </summary>
+        /// <param name="descriptorString">A string containing machine name, object ID, and other data
+        /// that specify the object; see <see cref="ObjectDescriptor(string)"/>.</param>
+        /// <param name="networkSecurity">Security settings used when connecting to the object.</param>
+        public ObjectDescriptor([NotNull] string descriptorString, [NotNull] BriviNex.BaseLib.Security.NetworkSecurity networkSecurity)
+            : this(descriptorString)
+        {
+            Contract.Requires<ArgumentNullException>(networkSecurity != null, "networkSecurity");
+
+            NetworkSecurity = networkSecurity;
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ObjectDescriptor" /> class by copying
         /// the specified object descriptor.
         /// </summary>

@@ -151,6 +151,16 @@ namespace BriviNex.BaseLib
 
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ResourceDescriptor"/> class with the URL string of another one.
+        /// </summary>
+        /// <param name="resourceDescriptor">The resource descriptor to copy.</param>
+        public ResourceDescriptor([NotNull] ResourceDescriptor resourceDescriptor)
+            : this(resourceDescriptor.UrlString)
+        {
+        }
+
+
+        /// <summary>
         /// Constructs the instance from serialized data.
         /// </summary>
         /// <param name="info">The SerializationInfo instance with the serialized instance information.</param>

@@ -119,6 +119,30 @@ namespace BriviNex.BaseLib.Browsing
                 _browseNames.Add(browseName);
         }
 
+        /// <summary>
+        ///     <para>CTOR</para>
+        /// </summary>
+        /// <param name="basePath">The path to which the browse name is appended.</param>
+        /// <param name="browseName">The (unescaped) browse name to append.</param>
+        public BrowsePath([NotNull] BrowsePath basePath, [NotNull] string browseName)
+            : this(basePath)
+        {
+            // Contracts
+            Contract.Requires<ArgumentException>(IsValidBrowseName(browseName), Resource1.BrowsePath_AppendBrowseName_InvalidBrowseName);
+
+            // Code
+            _browseNames.Add(browseName);
+        }
+
+        /// <summary>
+        ///     <para>CTOR</para>
+        /// </summary>
+        /// <param name="value">The string form of the path; a relative path is taken relative to the root.</param>
+        public BrowsePath([NotNull] string value)
+            : this(Parse(Root, value))
+        {
+        }
+
         #endregion
         #region Public Static Properties
 

@@ -129,6 +129,29 @@ public partial class ComClassRegistration: INotifyPropertyChanged, ISupportIniti
         this.VersionIndependentProgId = versionIndependentProgId;
     }
 
+    /// <summary>
+    /// Initializes a new instance of the <see cref="ComClassRegistration"/> class.
+    /// </summary>
+    /// <param name="clsid">The class identifier (CLSID).</param>
+    /// <param name="progId">A string value indicating the programmatic identifier (ProgID) of the COM object.</param>
+    /// <param name="versionIndependentProgId">Version-independent programmatic identifier of the COM object
+    /// application.</param>
+    public ComClassRegistration(Guid clsid, [NotNull] string progId, [NotNull] string versionIndependentProgId)
+        : this(clsid, progId, versionIndependentProgId, DefaultImplementedCategories)
+    {
+    }
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="ComClassRegistration"/> class with the values of another one.
+    /// </summary>
+    /// <param name="other">The registration to copy.</param>
+    public ComClassRegistration([NotNull] ComClassRegistration other)
+        : this(other.Clsid, other.ProgId, other.VersionIndependentProgId, new Collection<Guid>(new List<Guid>(other.ImplementedCategories)))
+    {
+        this.HumanReadableName = other.HumanReadableName;
+        this.TypeLibId = other.TypeLibId;
+    }
+
     #endregion
 
     #region Object-like functionality

@@ -114,6 +114,15 @@ namespace BriviNex.BaseLib.ComInterop
             Contract.Requires<ArgumentOutOfRangeException>(IsValidTypeValue(numericalValue));
         }
 
+        /// <summary>
+        ///   <para>Initializes a new instance of the <see cref="VarType"/> class with the value of another one.</para>
+        /// </summary>
+        /// <param name="varType">The instance to copy.</param>
+        public VarType([NotNull] VarType varType)
+            : this(varType.InternalValue)
+        {
+        }
+
         #endregion
 
         #region ISerializable implementation

@@ -482,5 +482,19 @@ namespace BriviNex.BaseLib.ComInterop
 		[SuppressMessage("Microsoft.Naming", "CA1720:IdentifiersShouldNotContainTypeNames")]
 		[Description("VT_ARRAY | VT_UINT. Indicates an array of unsigned integer values.")]
 		ArrayOfUInt = Array | UInt,
+
+		// Other names of I2 and I4. Marked obsolete, so that the standard names stay I2 and I4.
+
+		/// <summary>
+		/// Another name of <see cref="I2"/>.
+		/// </summary>
+		[Obsolete("Another name of I2.")]
+		Int16 = I2,
+
+		/// <summary>
+		/// Another name of <see cref="I4"/>.
+		/// </summary>
+		[Obsolete("Another name of I4.")]
+		Int32 = I4,
 	}
 }

@@ -40,5 +40,25 @@ namespace BriviNex.BaseLib.Data
         /// </summary>
         [Description("Error status.")]
         Error = 3,
+
+        // The OPC-style status names, each joined to the code of the same meaning.
+
+        /// <summary>Good status (Normal).</summary>
+        Good = Normal,
+
+        /// <summary>Uncertain status (Warning).</summary>
+        Uncertain = Warning,
+
+        /// <summary>Bad status (Error).</summary>
+        Bad = Error,
+
+        /// <summary>Undetermined status (Unknown).</summary>
+        Undetermined = Unknown,
+
+        /// <summary>On: the operation succeeded (Normal).</summary>
+        On = Normal,
+
+        /// <summary>Off: the operation failed (Error).</summary>
+        Off = Error,
     }
 }

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
 using System.Globalization;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml.Serialization;
@@ -96,6 +97,16 @@ public class OperationEventArgs : EventArgs, _OperationEventArgs
             _errorCode = errorCode;
             // Set through the property so a null collection is rejected.
             Diagnostics = diagnostics;
+        }
+
+        /// <summary>
+        /// Constructor that copies an existing instance.
+        /// </summary>
+        /// <param name="eventArgs">The instance to copy. The copy gets its own diagnostics collection.</param>
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+        public OperationEventArgs([NotNull] OperationEventArgs eventArgs)
+            : this(eventArgs.Exception, eventArgs.ErrorCode, new ExceptionCollection(eventArgs.Diagnostics.ToList()))
+        {
         }
 
         #endregion

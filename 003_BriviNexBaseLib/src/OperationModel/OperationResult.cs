@@ -71,6 +71,17 @@ namespace BriviNex.BaseLib.OperationModel
         }
 
         /// <summary>
+        /// Initializes operation result with specified state and exception, and no diagnostics.
+        /// </summary>
+        /// <param name="state">State object.</param>
+        /// <param name="exception">Exception, or null when there is no error.</param>
+        /// <param name="errorCode">Numerical error code.</param>
+        public OperationResult([CanBeNull] object state, [CanBeNull] Exception exception, int errorCode)
+            : this(state, exception, errorCode, new ExceptionCollection())
+        {
+        }
+
+        /// <summary>
         /// Initializes operation result with specified state and exception.
         /// </summary>
         /// <param name="state">State object.</param>

@@ -217,7 +217,7 @@ namespace BriviNex.BaseLib.Parsing
         [NotNull]
         internal static FormatException MakeFormatException([NotNull] IStringParsingError formatError, [NotNull] string s)
         {
-            return new BrowsePathFormatException(formatError, s);
+            return new BrowsePathFormatException(FormatErrorMessage(formatError, s), formatError);
         }
 
         /// <summary>

@@ -18,6 +18,15 @@ namespace BriviNex.BaseLib.Testing
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="InstancesAttribute"/> class.
+        /// </summary>
+        /// <param name="instancesType">The type that provides the instances.</param>
+        public InstancesAttribute(Type instancesType)
+            : this(instancesType.AssemblyQualifiedName)
+        {
+        }
+
+        /// <summary>
         /// Gets the assembly-qualified name of the type that provides the instances.
         /// </summary>
         public string InstancesTypeName { get; private set; }

@@ -18,6 +18,15 @@ namespace BriviNex.BaseLib.Testing
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="ValidValuesAttribute"/> class.
+        /// </summary>
+        /// <param name="valuesType">The type that provides the valid values.</param>
+        public ValidValuesAttribute(Type valuesType)
+            : this(valuesType.AssemblyQualifiedName)
+        {
+        }
+
+        /// <summary>
         /// Gets the assembly-qualified name of the type that provides the valid values.
         /// </summary>
         public string ValuesTypeName { get; private set; }
