@@ -1,11 +1,13 @@
 using System;
 using System.Runtime.InteropServices;
 using JetBrains.Annotations;
+using BriviNex.BaseLib.Diagnostics.Contracts;
 
 namespace BriviNex.BaseLib
 {
     /// <summary>
-    /// Argument checks that throw <see cref="ArgumentNullException"/>.
+    /// Argument checks that throw <see cref="ArgumentNullException"/>; the checks that name the
+    /// parameter are those of <see cref="ContractUtils"/>.
     /// </summary>
     [ComVisible(false)]
     public static class Requires
@@ -16,8 +18,7 @@ namespace BriviNex.BaseLib
         [ContractAnnotation("value: null => halt")]
         public static void ArgumentNotNull([CanBeNull] object value, [NotNull][InvokerParameterName] string parameterName)
         {
-            if (value == null)
-                throw new ArgumentNullException(parameterName);
+            ContractUtils.RequiresNotNull(value, parameterName);
         }
 
         /// <summary>
