@@ -1,11 +1,8 @@
-using System;
-
 namespace BriviNex.BaseLib
 {
     /// <summary>
-    /// An enumeration without members. Its zero value is the code of an error that denotes no error.
+    /// An enumeration without members, whose zero value stands for no value of any enumeration.
     /// </summary>
-    [CLSCompliant(true)]
     public enum EmptyEnumeration
     {
     }
