@@ -79,6 +79,30 @@ public abstract class CommonLicensing: Licensing
     #endregion // Implementation
 
     /// <summary>
+    /// Initializes a new instance of the class.
+    /// </summary>
+    /// <param name="secretBase">Base for the secret values. It must be unique for each product.</param>
+    /// <param name="componentName">Component name. The name will be part of key/file name in the license store.</param>
+    /// <param name="licenseId">Name of the license to obtain and use.</param>
+    /// <param name="licensedEntityInformation">Information identifying the licensed entity.</param>
+    /// <param name="optionName">Name of the option being licensed; empty for no option check.</param>
+    /// <param name="releaseDate">Release date of the product; the trial is counted from it.</param>
+    /// <param name="trialValidity">Length of the trial period.</param>
+    protected CommonLicensing([NotNull] string secretBase, [NotNull] string componentName, [NotNull] string licenseId,
+        [NotNull] LicensedEntityInformation licensedEntityInformation, [NotNull] string optionName,
+        DateTime releaseDate, TimeSpan trialValidity)
+        : base(secretBase, componentName, licenseId, licensedEntityInformation)
+    {
+        if (optionName == null)
+            throw new ArgumentNullException("optionName");
+        Contract.EndContractBlock();
+
+        OptionName = optionName;
+        ReleaseDate = releaseDate;
+        TrialValidity = trialValidity;
+    }
+
+    /// <summary>
     /// Obtains the name of the option being licensed.
     /// </summary>
     [NotNull]

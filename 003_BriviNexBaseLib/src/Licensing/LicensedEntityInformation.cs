@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace BriviNex.BaseLib.Licensing
+{
+
+/// <summary>
+/// Identifies the entity (company, product, ...) for which a licensing instance provides the
+/// licensing; it is handed to the license checks.
+/// </summary>
+[ComVisible(false)]
+[CLSCompliant(true)]
+public class LicensedEntityInformation
+{
+}
+
+}
