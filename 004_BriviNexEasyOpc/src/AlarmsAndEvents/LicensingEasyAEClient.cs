@@ -138,7 +138,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             {
                 // Read from the shared licensing object, so every instance reports the same
                 // licence data.
-                License license = Licensing.License;
+                var license = Licensing.License;
                 return license.InfoDictionary;
             }
         }

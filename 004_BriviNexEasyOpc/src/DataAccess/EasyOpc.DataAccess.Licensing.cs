@@ -120,7 +120,7 @@ namespace BriviNex.EasyOpc.DataAccess
             // Reads the shared licence, so every client instance returns the same data.
             get
             {
-                License license = Licensing.License;
+                var license = Licensing.License;
                 return license.InfoDictionary;
             }
         }
