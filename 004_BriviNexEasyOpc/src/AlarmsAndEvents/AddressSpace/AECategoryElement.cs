@@ -135,6 +135,17 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         }
 
         /// <summary>
+        /// Copy constructor; the condition and attribute elements are copied too.
+        /// </summary>
+        /// <param name="categoryElement">Instance to create a copy of.</param>
+        public AECategoryElement([NotNull] AECategoryElement categoryElement)
+            : this(categoryElement.CategoryId, categoryElement.Description,
+                new AEConditionElementCollection(categoryElement.ConditionElements),
+                new AEAttributeElementCollection(categoryElement.AttributeElements))
+        {
+        }
+
+        /// <summary>
         /// Deserialization constructor.
         /// </summary>
         /// <param name="info">The serialization info.</param>

@@ -160,6 +160,15 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         }
 
         /// <summary>
+        /// Copy constructor; the array of subcondition names is copied too.
+        /// </summary>
+        /// <param name="conditionElement">Instance to create a copy of.</param>
+        public AEConditionElement([NotNull] AEConditionElement conditionElement)
+            : this(conditionElement.Name, (string[])conditionElement.SubconditionNames.Clone())
+        {
+        }
+
+        /// <summary>
         /// Serialization constructor.
         /// </summary>
         private AEConditionElement([NotNull] SerializationInfo info, StreamingContext context)

@@ -69,6 +69,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
 			Contract.Requires<ArgumentNullException>(name != null, "name");
 		}
 
+		/// <summary>
+		/// Copy constructor; the browse path is copied too.
+		/// </summary>
+		/// <param name="nodeElement">Instance to create a copy of.</param>
+		public AENodeElement([NotNull] AENodeElement nodeElement)
+			: base(nodeElement.Name, nodeElement.BrowsePath?.Clone(), nodeElement.NodePath, nodeElement.NodeId,
+				nodeElement.IsBranch, nodeElement.IsLeaf, nodeElement.HasChildren)
+		{
+		}
+
 
 		/// <summary>
 		/// Constructor.

@@ -132,6 +132,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
         }
 
         /// <summary>
+        /// Copy constructor.
+        /// </summary>
+        /// <param name="subconditionElement">Instance to create a copy of.</param>
+        public AESubconditionElement([NotNull] AESubconditionElement subconditionElement)
+            : this(subconditionElement.Name, subconditionElement.Definition, subconditionElement.Severity,
+                subconditionElement.Description)
+        {
+        }
+
+        /// <summary>
         /// Deserialization constructor.
         /// </summary>
         /// <param name="info">The System.Runtime.Serialization.SerializationInfo to populate with data.</param>

@@ -259,6 +259,29 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// <param name="cookie">Server supplied "cookie".</param>
         /// <param name="acknowledgerId">String passed in by the client, identifying who is acknowledging the
         /// condition.</param>
+        /// <param name="comment">Comment string passed in by the client associated with acknowledging the
+        /// condition.</param>
+        public AEAcknowledgeConditionArguments([NotNull] string machineName, [NotNull] string serverClass,
+            [NotNull] string qualifiedSourceName, [NotNull] string conditionName, DateTime activeTime, long cookie,
+            [NotNull] string acknowledgerId, [NotNull] string comment)
+            : this(new ServerDescriptor(machineName, serverClass), new AENodeDescriptor(qualifiedSourceName),
+                conditionName, activeTime, cookie, acknowledgerId, comment)
+        {
+        }
+
+        /// <summary>
+        /// A constructor.
+        /// </summary>
+        /// <param name="machineName">The name of the computer on which the server is running. Pass empty string for
+        /// the local machine.</param>
+        /// <param name="serverClass">Prog ID of the OPC server.</param>
+        /// <param name="qualifiedSourceName">Source name, qualified by the names of its containing elements, all the
+        /// way from the root.</param>
+        /// <param name="conditionName">Condition name, identifying the condition that is being acknowledged.</param>
+        /// <param name="activeTime">Active time corresponding to the Source and Condition Name pair, in UTC.</param>
+        /// <param name="cookie">Server supplied "cookie".</param>
+        /// <param name="acknowledgerId">String passed in by the client, identifying who is acknowledging the
+        /// condition.</param>
         public AEAcknowledgeConditionArguments([NotNull] string machineName, [NotNull] string serverClass,
             [NotNull] string qualifiedSourceName, [NotNull] string conditionName, DateTime activeTime, long cookie,
             [NotNull] string acknowledgerId)

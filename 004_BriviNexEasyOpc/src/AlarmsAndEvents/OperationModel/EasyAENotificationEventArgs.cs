@@ -76,7 +76,10 @@ public class EasyAENotificationEventArgs : OperationEventArgs, _EasyAENotificati
         EnabledChanged = eventArgs.EnabledChanged;
         ErrorCode = eventArgs.ErrorCode;
         ErrorMessage = eventArgs.ErrorMessage;
-        EventData = (eventArgs.EventData == null) ? null : new AEEventData(eventArgs.EventData);
+        EventData = (eventArgs.EventData == null) ? null : new AEEventData(eventArgs.EventData.QualifiedSourceName, eventArgs.EventData.Time,
+            eventArgs.EventData.Message, eventArgs.EventData.EventType, eventArgs.EventData.CategoryId, eventArgs.EventData.Severity, eventArgs.EventData.AttributeValues,
+            eventArgs.EventData.ConditionName, eventArgs.EventData.SubconditionName, eventArgs.EventData.Enabled, eventArgs.EventData.Active, eventArgs.EventData.Acknowledged,
+            eventArgs.EventData.Quality, eventArgs.EventData.AcknowledgeRequired, eventArgs.EventData.ActiveTime, eventArgs.EventData.Cookie, eventArgs.EventData.ActorId);
         Exception = eventArgs.Exception;
         Handle = eventArgs.Handle;
         MessageChanged = eventArgs.MessageChanged;
