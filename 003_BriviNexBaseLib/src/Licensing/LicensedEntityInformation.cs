@@ -1,4 +1,3 @@
-using System;
 using System.Runtime.InteropServices;
 
 namespace BriviNex.BaseLib.Licensing
@@ -9,7 +8,6 @@ namespace BriviNex.BaseLib.Licensing
 /// licensing; it is handed to the license checks.
 /// </summary>
 [ComVisible(false)]
-[CLSCompliant(true)]
 public class LicensedEntityInformation
 {
 }

@@ -11,7 +11,6 @@ namespace BriviNex.EasyOpc.Engine
     /// reading the licenses of the registry store, with a built-in trial license.
     /// </summary>
     [ComVisible(false)]
-    [CLSCompliant(false)]
     public class EasyLicensing : CommonLicensing
     {
         private const string SecretBaseName = "BriviNex.EasyOpc";
