@@ -176,7 +176,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.AddressSpace
 
             info.AddValue("AttributeId", AttributeId);
             info.AddValue("Description", Description);
-            info.AddValue("DataType", DataType);
+            info.AddValue("DataType", DataType, typeof(VarType));
         }
 
         #region _AEAttributeElement

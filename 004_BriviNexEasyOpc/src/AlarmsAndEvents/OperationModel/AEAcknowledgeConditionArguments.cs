@@ -107,7 +107,7 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents.OperationModel
         /// </remarks>
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
-        public AEAcknowledgeConditionArguments([NotNull] AEAcknowledgeConditionArguments acknowledgeConditionArguments) : base(acknowledgeConditionArguments)
+        public AEAcknowledgeConditionArguments([NotNull] AEAcknowledgeConditionArguments acknowledgeConditionArguments) : base(acknowledgeConditionArguments?.State)
         {
             // The base copy constructor runs before these checks, so a null source reaches the
             // base constructor first.

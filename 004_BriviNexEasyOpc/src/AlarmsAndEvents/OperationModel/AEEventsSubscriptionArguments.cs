@@ -49,7 +49,7 @@ public partial class AEEventsSubscriptionArguments : OperationArguments, _AEEven
     [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors", Justification = "Checked to be safe.")]
     [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods", Justification = "Contract requirement ensures this is safe.")]
     public AEEventsSubscriptionArguments([NotNull] AEEventsSubscriptionArguments eventsSubscriptionArguments)
-        : base(eventsSubscriptionArguments)
+        : base(eventsSubscriptionArguments?.State)
     {
         // The debug assertion stops a debug build at the caller before the contract check raises
         // ArgumentNullException.
