@@ -86,6 +86,22 @@ namespace BriviNex.BaseLib.ComponentModel
             SourcePath = sourcePath;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EventSource"/> class as a copy of another event source.
+        /// </summary>
+        /// <param name="eventSource">The event source to copy.</param>
+        /// <exception cref="ArgumentNullException"><i>eventSource</i> is a null reference.</exception>
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+        public EventSource([NotNull] EventSource eventSource)
+            : this()
+        {
+            Contract.Requires<ArgumentNullException>(eventSource != null, "eventSource");
+
+            ExtenderEventProvider = eventSource.ExtenderEventProvider;
+            SourceComponent = eventSource.SourceComponent;
+            SourcePath = eventSource.SourcePath;
+        }
+
         #endregion
 
         #region Operators

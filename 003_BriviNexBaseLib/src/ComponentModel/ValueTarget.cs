@@ -73,6 +73,21 @@ namespace BriviNex.BaseLib.ComponentModel
             this.TargetPath = targetPath;
         }
 
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ValueTarget"/> class as a copy of another value target.
+        /// </summary>
+        /// <param name="valueTarget">The value target to copy.</param>
+        [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
+        public ValueTarget([NotNull] ValueTarget valueTarget)
+            : this()
+        {
+            Contract.Requires<ArgumentNullException>(valueTarget != null, "valueTarget");
+
+            this.ExtenderProvider = valueTarget.ExtenderProvider;
+            this.TargetComponent = valueTarget.TargetComponent;
+            this.TargetPath = valueTarget.TargetPath;
+        }
+
         //// =========== Operators (and constants)
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace BriviNex.BaseLib.Extensions
         /// </summary>
         [NotNull]
         [LocalizationRequired(false)]
-        public static string GetParametersString([CanBeNull] ParameterInfo[] parameters, bool withDelegateParameters,
+        public static string GetParametersString([CanBeNull] this ParameterInfo[] parameters, bool withDelegateParameters,
             [CanBeNull] TypeNameFormatInfo typeNameFormatInfo, bool asExtension)
         {
             // Every element must be non-null, because each one is formatted without a null check.

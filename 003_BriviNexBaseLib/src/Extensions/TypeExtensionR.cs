@@ -31,7 +31,7 @@ namespace BriviNex.BaseLib.Extensions
         [SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         [LocalizationRequired(false)]
         public static string TypeToString(
-            [CanBeNull] Type type,
+            [CanBeNull] this Type type,
             [NotNull][LocalizationRequired(true)] string nullTypeText,
             bool withDelegateParameters,
             [CanBeNull] TypeNameFormatInfo typeNameFormatInfo)

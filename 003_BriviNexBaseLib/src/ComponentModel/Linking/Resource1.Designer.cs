@@ -1,0 +1,77 @@
+namespace BriviNex.BaseLib.ComponentModel.Linking {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class Resource1 {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resource1() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BriviNex.BaseLib.ComponentModel.Linking.Resource1", typeof(Resource1).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string ExtenderPropertyLinkingTarget_DetermineMemberDataType_Failure {
+            get {
+                return ResourceManager.GetString("ExtenderPropertyLinkingTarget_DetermineMemberDataType_Failure", resourceCulture);
+            }
+        }
+        
+        internal static string ExtenderPropertyLinkingTarget_GetValue_Failure {
+            get {
+                return ResourceManager.GetString("ExtenderPropertyLinkingTarget_GetValue_Failure", resourceCulture);
+            }
+        }
+        
+        internal static string ExtenderPropertyLinkingTarget_SetValue_Failure {
+            get {
+                return ResourceManager.GetString("ExtenderPropertyLinkingTarget_SetValue_Failure", resourceCulture);
+            }
+        }
+        
+        internal static string MemberLinkingException_DefaultMessage {
+            get {
+                return ResourceManager.GetString("MemberLinkingException_DefaultMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ObjectMemberLinkingTarget_DetermineMemberDataType_Failure {
+            get {
+                return ResourceManager.GetString("ObjectMemberLinkingTarget_DetermineMemberDataType_Failure", resourceCulture);
+            }
+        }
+        
+        internal static string ObjectMemberLinkingTarget_FireEvent_Failure {
+            get {
+                return ResourceManager.GetString("ObjectMemberLinkingTarget_FireEvent_Failure", resourceCulture);
+            }
+        }
+        
+        internal static string ObjectMemberLinkingTarget_GetValue_Failure {
+            get {
+                return ResourceManager.GetString("ObjectMemberLinkingTarget_GetValue_Failure", resourceCulture);
+            }
+        }
+    }
+}

@@ -1,0 +1,53 @@
+namespace BriviNex.BaseLib.ComponentModel {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class Resource1 {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal Resource1() {
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("BriviNex.BaseLib.ComponentModel.Resource1", typeof(Resource1).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
+        internal static string ValueTarget_CannotDetermineMemberDataType {
+            get {
+                return ResourceManager.GetString("ValueTarget_CannotDetermineMemberDataType", resourceCulture);
+            }
+        }
+        
+        internal static string ValueTarget_DetermineMemberDataType_ObjectType_Null {
+            get {
+                return ResourceManager.GetString("ValueTarget_DetermineMemberDataType_ObjectType_Null", resourceCulture);
+            }
+        }
+        
+        internal static string ValueTarget_DetermineMemberDataType_TargetComponent_Null {
+            get {
+                return ResourceManager.GetString("ValueTarget_DetermineMemberDataType_TargetComponent_Null", resourceCulture);
+            }
+        }
+    }
+}
