@@ -37,5 +37,23 @@ namespace BriviNex.BaseLib {
                 return ResourceManager.GetString("GenericError_DefaultMessage_Format", resourceCulture);
             }
         }
+        
+        internal static string BranchFrontEndConverter_ConvertTo_NotABranchFrontEnd {
+            get {
+                return ResourceManager.GetString("BranchFrontEndConverter_ConvertTo_NotABranchFrontEnd", resourceCulture);
+            }
+        }
+        
+        internal static string LeafFrontEndConverter_ConvertTo_NotALeafFrontEnd {
+            get {
+                return ResourceManager.GetString("LeafFrontEndConverter_ConvertTo_NotALeafFrontEnd", resourceCulture);
+            }
+        }
+        
+        internal static string NodeCollectionConverter_ConvertTo_NotANodeCollection {
+            get {
+                return ResourceManager.GetString("NodeCollectionConverter_ConvertTo_NotANodeCollection", resourceCulture);
+            }
+        }
     }
 }

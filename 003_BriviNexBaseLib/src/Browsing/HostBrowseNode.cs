@@ -36,6 +36,11 @@ public HostBrowseNode([NotNull] string hostName)
     Contract.Requires<ArgumentNullException>(hostName != null, "hostName");
 }
 
+public HostBrowseNode([NotNull] HostElement hostElement)
+    : this(hostElement.HostName, hostElement)
+{
+}
+
 [SuppressMessage("Microsoft.Usage", "CA2214:DoNotCallOverridableMethodsInConstructors")]
 private HostBrowseNode([NotNull] string hostName, [CanBeNull] HostElement hostElement)
 {

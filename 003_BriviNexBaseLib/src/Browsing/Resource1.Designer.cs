@@ -55,5 +55,17 @@ namespace BriviNex.BaseLib.Browsing {
                 return ResourceManager.GetString("BrowsePath_RelativeTo_Failure", resourceCulture);
             }
         }
+        
+        internal static string ComputerBrowseable_ComputerNameCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("ComputerBrowseable_ComputerNameCannotBeEmpty", resourceCulture);
+            }
+        }
+        
+        internal static string ComputerBrowseable_NetworkDomainNameCannotBeEmpty {
+            get {
+                return ResourceManager.GetString("ComputerBrowseable_NetworkDomainNameCannotBeEmpty", resourceCulture);
+            }
+        }
     }
 }

@@ -159,6 +159,12 @@ public class RootBrowseable : IBrowseable
         bool result = BaseBrowseable.IsSelectable(parentNode, node);
         return result;
     }
+
+    public bool MatchNode(object parentNode, object nodeA, object nodeB)
+    {
+        bool result = BaseBrowseable.MatchNode(parentNode, nodeA, nodeB);
+        return result;
+    }
 }
 
 #endregion
