@@ -812,7 +812,7 @@ public class BindingExtender : Component, IExtenderProvider, ISupportInitialize
         Contract.Requires<ArgumentNullException>(component != null);
 
         // A null binding becomes an empty bag, which removes every binding of the component.
-        var bindingBag = value != null ? new BindingBag(value) : new BindingBag();
+        var bindingBag = value != null ? new BindingBag(new[] { value }) : new BindingBag();
         SetBindingBag(component, bindingBag);
     }
 
