@@ -79,6 +79,19 @@ namespace BriviNex.BaseLib.IdentityModel.User
             NetworkSecurity = networkSecurity;
         }
 
+        /// <summary>
+        /// Copy constructor; the copy gets its own network security, with the same credentials.
+        /// </summary>
+        public KerberosTokenInfo([NotNull] KerberosTokenInfo kerberosTokenInfo)
+            : this(new NetworkSecurity(kerberosTokenInfo.NetworkSecurity.CustomNetworkCredential, new Net.NetworkCredential2
+            {
+                UserName = kerberosTokenInfo.NetworkSecurity.NetworkCredential.UserName,
+                Password = kerberosTokenInfo.NetworkSecurity.NetworkCredential.Password,
+                Domain = kerberosTokenInfo.NetworkSecurity.NetworkCredential.Domain,
+            }))
+        {
+        }
+
         #endregion
 
         #region Private Fields

@@ -84,6 +84,14 @@ namespace BriviNex.BaseLib.IdentityModel.User
 			Password = password;
 		}
 
+		/// <summary>
+		///   Copy constructor.
+		/// </summary>
+		public UserNameTokenInfo([NotNull] UserNameTokenInfo userNameTokenInfo)
+			: this(userNameTokenInfo.UserName, userNameTokenInfo.Password)
+		{
+		}
+
 		#endregion
 
 		#region Public Static Properties

@@ -94,6 +94,15 @@ namespace BriviNex.BaseLib.IdentityModel.User
 			Password = password;
 		}
 
+		/// <summary>
+		///   Copy constructor.
+		/// </summary>
+		public X509CertificateTokenInfo([NotNull] X509CertificateTokenInfo x509CertificateTokenInfo)
+			: this(x509CertificateTokenInfo.FileName, x509CertificateTokenInfo.Password)
+		{
+			KeyStorageFlags = x509CertificateTokenInfo.KeyStorageFlags;
+		}
+
 		#endregion
 
 		#region Public Static Properties
