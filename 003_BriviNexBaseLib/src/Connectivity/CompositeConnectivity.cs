@@ -52,7 +52,7 @@ namespace BriviNex.BaseLib.Connectivity
         /// <returns>True if the connectivity was added; False otherwise.</returns>
         public bool Add([NotNull] IConnectivity connectivity)
         {
-            Contract.RequiresNotNull(connectivity, "connectivity");
+            ContractUtils.RequiresNotNull(connectivity, "connectivity");
 
             // The result comes from CompositeServiceProvider, so what a duplicate Add returns is
             // decided there.
@@ -68,7 +68,7 @@ namespace BriviNex.BaseLib.Connectivity
         [Description("The single binding defined for the component.")]
         public bool GetIsIncluded([NotNull] IConnectivity connectivity)
         {
-            Contract.RequiresNotNull(connectivity, "connectivity");
+            ContractUtils.RequiresNotNull(connectivity, "connectivity");
 
             // This is a linear search over a fresh snapshot copy, so each call costs O(n).
             bool isIncluded = Connectivities.Contains(connectivity);
@@ -80,7 +80,7 @@ namespace BriviNex.BaseLib.Connectivity
         /// <returns>True if the connectivity was removed; False otherwise.</returns>
         public bool Remove([NotNull] IConnectivity connectivity)
         {
-            Contract.RequiresNotNull(connectivity, "connectivity");
+            ContractUtils.RequiresNotNull(connectivity, "connectivity");
 
             bool result = _compositeServiceProvider.Remove(connectivity);
             return result;
@@ -112,7 +112,7 @@ namespace BriviNex.BaseLib.Connectivity
         [Category("Composition")]
         public void SetIsIncluded([NotNull] IConnectivity connectivity, bool value)
         {
-            Contract.RequiresNotNull(connectivity, "connectivity");
+            ContractUtils.RequiresNotNull(connectivity, "connectivity");
 
             if (value)
             {

@@ -53,7 +53,7 @@ namespace BriviNex.BaseLib.Connectivity
         {
             // Checked before Construct so that a null container fails fast, with no component half
             // built.
-            Contract.RequiresNotNull(container, "container");
+            ContractUtils.RequiresNotNull(container, "container");
             Construct();
             // The container is added only after construction. Disposing the container then
             // disposes this component, and through Dispose also its inner components.

@@ -22,14 +22,17 @@ namespace BriviNex.BaseLib.Facets
         }
 
         /// <summary>
-        /// Initializes a new instance of the <see cref="FacetAttribute"/> class.
+        /// Initializes a new instance of the <see cref="FacetAttribute"/> class, for a facet whose interface is in
+        /// an assembly that is not referenced.
         /// </summary>
-        /// <param name="facetType">The type that implements the facet.</param>
-        /// <param name="facetInterface">The interface that the facet implements.</param>
+        /// <param name="facetTypeName">The assembly-qualified name of the type that implements the facet.</param>
+        /// <param name="facetInterfaceName">The assembly-qualified name of the interface that the facet implements.</param>
         /// <param name="facetId">The identifier of the facet.</param>
-        public FacetAttribute(Type facetType, Type facetInterface, string facetId)
-            : this(facetType.AssemblyQualifiedName, facetInterface, facetId)
+        public FacetAttribute(string facetTypeName, string facetInterfaceName, string facetId)
         {
+            FacetTypeName = facetTypeName;
+            FacetInterfaceName = facetInterfaceName;
+            FacetId = facetId;
         }
 
         /// <summary>
@@ -41,6 +44,11 @@ namespace BriviNex.BaseLib.Facets
         /// Gets the interface that the facet implements.
         /// </summary>
         public Type FacetInterface { get; private set; }
+
+        /// <summary>
+        /// Gets the assembly-qualified name of the interface that the facet implements, when given by name.
+        /// </summary>
+        public string FacetInterfaceName { get; private set; }
 
         /// <summary>
         /// Gets the identifier of the facet.

@@ -18,7 +18,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
 	/// <summary>
 	/// Compositor that combines multiple browse point services.
 	/// </summary>
-	[Facet(typeof(Forms.Connectivity.Browsing.BrowsePointServiceCompositorNodePresentation), typeof(Forms.Browsing.INodePresentation), "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}")]
+	[Facet("BriviNex.BaseLib.Forms.Connectivity.Browsing.BrowsePointServiceCompositorNodePresentation, BriviNex.BaseLibForms, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", "BriviNex.BaseLib.Forms.Browsing.INodePresentation, BriviNex.BaseLibForms, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409", "{A1DB0591-3E22-43A2-A072-2B76C04BE0C0}")]
 	[Tester("BriviNex.UnitTestLib.Testers.DataContractSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 	[Tester("BriviNex.UnitTestLib.Testers.XmlSerializationTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
 	[Tester("BriviNex.UnitTestLib.Testers.InvalidDataMemberTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]

@@ -35,7 +35,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
             // Every service the compositor exposes gets exactly one actor, and it is created here,
             // at construction time. Services added to the compositor later get no actor, and
             // GetPointActor then throws KeyNotFoundException.
-            Contract.RequiresNotNull(serviceCompositor, "serviceCompositor");
+            ContractUtils.RequiresNotNull(serviceCompositor, "serviceCompositor");
 
             _pointActorDictionary = new Dictionary<TOperatePointService, TPointActor>();
             ServiceCompositor = serviceCompositor;
@@ -62,7 +62,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         [NotNull]
         protected TPointActor GetPointActor([NotNull] object point)
         {
-            Contract.RequiresNotNull(point, "point");
+            ContractUtils.RequiresNotNull(point, "point");
 
             TOperatePointService operatePointService = ServiceCompositor.GetInterface(point);
             // The lookup throws if the compositor routes the point to a service that had no actor

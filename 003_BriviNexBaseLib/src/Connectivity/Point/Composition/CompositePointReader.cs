@@ -24,7 +24,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         {
             // The base constructor has already used serviceCompositor, so this check only
             // documents the precondition.
-            Contract.RequiresNotNull(serviceCompositor, "serviceCompositor");
+            ContractUtils.RequiresNotNull(serviceCompositor, "serviceCompositor");
         }
 
         /// <summary>Reads the specified data from a point identified by the specified object descriptor,
@@ -34,9 +34,9 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         /// <param name="arguments">The arguments.</param>
         public void Read(object point, object parameters, object arguments)
         {
-            Contract.RequiresNotNull(point, "point");
-            Contract.RequiresNotNull(parameters, "parameters");
-            Contract.RequiresNotNull(arguments, "arguments");
+            ContractUtils.RequiresNotNull(point, "point");
+            ContractUtils.RequiresNotNull(parameters, "parameters");
+            ContractUtils.RequiresNotNull(arguments, "arguments");
 
             // Each read goes to the single constituent reader that the compositor selects for the
             // point.
@@ -46,7 +46,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         protected override IPointReader CreateActor(IReadPointService operatePointService)
         {
-            Contract.RequiresNotNull(operatePointService, "operatePointService");
+            ContractUtils.RequiresNotNull(operatePointService, "operatePointService");
 
             // One reader is created for each service, at composite construction time.
             IPointReader result = operatePointService.CreateReader();

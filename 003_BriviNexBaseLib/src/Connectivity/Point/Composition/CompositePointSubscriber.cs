@@ -26,7 +26,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         {
             // The base constructor has already dereferenced serviceCompositor, so this check runs
             // after its first use.
-            Contract.RequiresNotNull(serviceCompositor, "serviceCompositor");
+            ContractUtils.RequiresNotNull(serviceCompositor, "serviceCompositor");
 
             // The manager maps each public handle to a pair of actor and local handle. Two
             // constituents may return the same local handle, so those handles cannot be exposed
@@ -56,9 +56,9 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
             object parameters,
             object arguments)
         {
-            Contract.RequiresNotNull(point, "point");
-            Contract.RequiresNotNull(parameters, "parameters");
-            Contract.RequiresNotNull(arguments, "arguments");
+            ContractUtils.RequiresNotNull(point, "point");
+            ContractUtils.RequiresNotNull(parameters, "parameters");
+            ContractUtils.RequiresNotNull(arguments, "arguments");
 
             IPointSubscriber pointActor = GetPointActor(point);
             int localHandle = pointActor.Subscribe(state, point, parameters, arguments);
@@ -91,7 +91,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         protected override IPointSubscriber CreateActor(ISubscribePointService operatePointService)
         {
-            Contract.RequiresNotNull(operatePointService, "operatePointService");
+            ContractUtils.RequiresNotNull(operatePointService, "operatePointService");
 
             IPointSubscriber result = operatePointService.CreateSubscriber();
             return result;

@@ -24,7 +24,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         {
             // The base constructor has already used serviceCompositor, so this check only
             // documents the precondition.
-            Contract.RequiresNotNull(serviceCompositor, "serviceCompositor");
+            ContractUtils.RequiresNotNull(serviceCompositor, "serviceCompositor");
         }
 
         /// <summary>Writes the specified data to the point identified by the specified point descriptor,
@@ -34,9 +34,9 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         /// <param name="arguments">The arguments.</param>
         public void Write(object point, object parameters, object arguments)
         {
-            Contract.RequiresNotNull(point, "point");
-            Contract.RequiresNotNull(parameters, "parameters");
-            Contract.RequiresNotNull(arguments, "arguments");
+            ContractUtils.RequiresNotNull(point, "point");
+            ContractUtils.RequiresNotNull(parameters, "parameters");
+            ContractUtils.RequiresNotNull(arguments, "arguments");
 
             // Each write goes to the single constituent writer that the compositor selects for the
             // point. Nothing is broadcast to the others.
@@ -46,7 +46,7 @@ namespace BriviNex.BaseLib.Connectivity.Point.Composition
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
         protected override IPointWriter CreateActor(IWritePointService operatePointService)
         {
-            Contract.RequiresNotNull(operatePointService, "operatePointService");
+            ContractUtils.RequiresNotNull(operatePointService, "operatePointService");
 
             // One writer is created for each service, at composite construction time.
             IPointWriter result = operatePointService.CreateWriter();

@@ -1,0 +1,17 @@
+using System;
+using System.Runtime.InteropServices;
+using BriviNex.BaseLib.Composition;
+using BriviNex.BaseLib.Connectivity.Point.Composition;
+
+namespace BriviNex.BaseLib.Connectivity.Point
+{
+    /// <summary>
+    /// A service that creates points of the types it lists.
+    /// </summary>
+    [InterfaceCompositor(typeof(CreatePointServiceCompositor))]
+    [CLSCompliant(true)]
+    [ComVisible(false)]
+    public interface ICreatePointService : IObjectFactoryService
+    {
+    }
+}
