@@ -157,7 +157,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             }
             // Browse failures are thrown to the caller, unlike the multi-item reads and writes,
             // which return one failed result per argument.
-            NetApiEasyDAClient.CheckException(exception, throwOnException: true);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: true);
             return result;
         }
 
@@ -314,7 +314,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 exception = e;
             }
-            NetApiEasyDAClient.CheckException(exception, throwOnException: true);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: true);
             return result;
         }
 
@@ -369,7 +369,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             }
             // Any exception, including one from a failed connection, is turned into per-item
             // results instead of being thrown.
-            NetApiEasyDAClient.CheckException(exception, throwOnException: false);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: false);
             return GetDAVtqResultWithException(argumentsArray, exception, UndefindedResultOperationErrorCode);
         }
 
@@ -415,7 +415,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 exception = e;
             }
-            NetApiEasyDAClient.CheckException(exception, throwOnException: false);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: false);
             return GetValueResultWithException(argumentsArray, exception, UndefindedResultOperationErrorCode);
         }
 
@@ -531,7 +531,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 exception = e;
             }
-            NetApiEasyDAClient.CheckException(exception, throwOnException: false);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: false);
             return GetOperationResultWithException(argumentsArray, exception, UndefindedResultOperationErrorCode);
         }
 
@@ -576,7 +576,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 exception = e;
             }
-            NetApiEasyDAClient.CheckException(exception, throwOnException: false);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: false);
             return GetOperationResultWithException(argumentsArray, exception, UndefindedResultOperationErrorCode);
         }
 
@@ -611,7 +611,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             if (ActiveSubscriptionSetId != subscriptionSetId)
                 return;
 
-            Exception exception = NetApiEasyDAClient.CheckException(_netApiEasyDaClient.CheckServerDescriptor(serverDescriptor), throwOnException: false);
+            Exception exception = NetApiEasyDAClient.CheckException(_netApiEasyDaClient.CheckServerDescriptor(serverDescriptor), isOtherMethod: false);
 
             // See if such subscription exists
             NetApiSubscription subscription;
@@ -798,7 +798,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 exception = e;
             }
-            NetApiEasyDAClient.CheckException(exception, throwOnException: false);
+            NetApiEasyDAClient.CheckException(exception, isOtherMethod: false);
             return GetValueResultWithException(argumentsArray, exception, UndefindedResultOperationErrorCode);
         }
 
@@ -1240,8 +1240,8 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             {
                 if (filteringByAccessRights)
                 {
-                    // Only short is expected to be the right type for Property.AccessRights property.
-                    short daAccessRights = GetPropertyValue<short>(element.Properties, Opc.Da.Property.ACCESSRIGHTS);
+                    // ToDAValue turns the Property.AccessRights value into an int.
+                    int daAccessRights = GetPropertyValue<int>(element.Properties, Opc.Da.Property.ACCESSRIGHTS);
                     // Every bit requested in the filter must be present. For example, filter 3
                     // against rights 1 gives 1, which is not 3, so the element is removed.
                     if (((DAAccessRight)((int)daAccessRights & (int)browseParameters.AccessRightsFilter)) != browseParameters.AccessRightsFilter)
@@ -1250,8 +1250,8 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
 
                 if (filteringByDataType)
                 {
-                    // Only long is expected to be the right type for Property.DataType property.
-                    long dataType = GetPropertyValue<long>(element.Properties, Opc.Da.Property.DATATYPE); 
+                    // ToDAValue turns the Property.DataType value into a short.
+                    short dataType = GetPropertyValue<short>(element.Properties, Opc.Da.Property.DATATYPE); 
                     if (dataType != (int)browseParameters.DataTypeFilter)
                         return false;
                 }
@@ -1492,11 +1492,11 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 return new OperationResult(state, null, result.ResultID.Code == FailedResultDefinedByNameOperationErrorCode ? 0 : result.ResultID.Code);
 
             if (result.ResultID.Failed())
-                return new OperationResult(state, new ResultException(result), result.ResultID.Code == FailedResultDefinedByNameOperationErrorCode ? FailedResultDefinedByNameOperationErrorCode : result.ResultID.Code);
+                return new OperationResult(state, new Opc.ResultException(result), result.ResultID.Code == FailedResultDefinedByNameOperationErrorCode ? FailedResultDefinedByNameOperationErrorCode : result.ResultID.Code);
 
             // A result that neither succeeded nor failed is still treated as a failure, with code
             // -1.
-            return new OperationResult(state, new ResultException(result), FailedResultDefinedByNameOperationErrorCode);
+            return new OperationResult(state, new Opc.ResultException(result), FailedResultDefinedByNameOperationErrorCode);
         }
         
         /// <summary>
@@ -1559,7 +1559,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             for (int i = 0; i < argumentsArray.Count; i++)
             {
                 DAItemArguments args2 = argumentsArray[i];
-                Exception exception = NetApiEasyDAClient.CheckException(CheckArgumentServerDescriptor(args2.ServerDescriptor, expectedServerDescriptor) ?? NetApiEasyDAClient.CheckNodeDescriptor(args2.ItemDescriptor), throwOnException: false);
+                Exception exception = NetApiEasyDAClient.CheckException(CheckArgumentServerDescriptor(args2.ServerDescriptor, expectedServerDescriptor) ?? NetApiEasyDAClient.CheckNodeDescriptor(args2.ItemDescriptor), isOtherMethod: false);
                 // The type checks run from most to least specific argument type, so each argument
                 // picks the constructor that carries its value, VTQ or read parameters.
                 DAItemVtqArguments vtqArgs = args2 as DAItemVtqArguments;
@@ -1705,11 +1705,11 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                     // Once an error is found, permanentException is kept and applied to that item
                     // and all later items, even valid ones.
                     if (! expectedServerDescriptor.Equals(args.ServerDescriptor))
-                        permanentException = NetApiEasyDAClient.CheckException(new ArgumentException(Resource1.ToOpcItemSubscriptionItemArguments_NotExpectedArgument_Text), throwOnException: false);
+                        permanentException = NetApiEasyDAClient.CheckException(new ArgumentException(Resource1.ToOpcItemSubscriptionItemArguments_NotExpectedArgument_Text), isOtherMethod: false);
                 }
                 
                 if (permanentException == null)
-                    permanentException = NetApiEasyDAClient.CheckException(NetApiEasyDAClient.CheckNodeDescriptor(args.ItemDescriptor), throwOnException: false);
+                    permanentException = NetApiEasyDAClient.CheckException(NetApiEasyDAClient.CheckNodeDescriptor(args.ItemDescriptor), isOtherMethod: false);
                     
                 if (permanentException != null)
                 {

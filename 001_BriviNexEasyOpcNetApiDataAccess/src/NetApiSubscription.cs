@@ -8,6 +8,7 @@ using System.Security;
 using System.Security.Permissions;
 using System.Threading;
 using JetBrains.Annotations;
+using Opc;
 using Opc.Da;
 using BriviNex.BaseLib.Collections;
 using BriviNex.BaseLib.Collections.Generic;
@@ -462,7 +463,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 exception = anyException;
             }
 
-            NetApiEasyDAClient.CheckException(exception);
+            NetApiEasyDAClient.CheckException(exception, false);
             // On failure, every item still subscribed through this server subscription receives
             // the error, so listeners learn their values have stopped.
             List<NetApiDaItemSubscriptionArguments> itemsToEvent = new List<NetApiDaItemSubscriptionArguments>();
@@ -657,7 +658,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             if (itemsToAdd.Any()) {
                 // The retry runs outside the private lock, after the configured topic retrial
                 // delay.
-                AddTask(() => AddItems(itemsToAdd), NetApiEasyDAClient.SharedParameters.Topic.TopicRetrialDelay);
+                AddTask(() => AddItems(itemsToAdd), NetApiEasyDAClient.SharedParameters.Client.TopicRetrialPeriod);
             }
         }
 
@@ -697,7 +698,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                         technology = serverLink.Server.Technology;
                     }
                 }
-                NetApiEasyDAClient.CheckException(exception);
+                NetApiEasyDAClient.CheckException(exception, false);
                 // On success, items become active and are bound to the new subscription. Failures
                 // and missing results are marked permanent error and stay in the list.
                 ParseResult(
@@ -790,7 +791,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 }
 
                 if (itemsToRemove.Any()) {
-                    AddTask(() => RemoveItems(itemsToRemove), NetApiEasyDAClient.SharedParameters.Topic.TopicRetrialDelay, true);
+                    AddTask(() => RemoveItems(itemsToRemove), NetApiEasyDAClient.SharedParameters.Client.TopicRetrialPeriod, true);
                 }
 
                 // Runs on every removal pass, even when nothing was sent. It destroys server
@@ -855,7 +856,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 if (exception == null) {
                     results = serverLink.Server.Subscription_RemoveItems(subscription, itemsWorkDa.ToArray(), out exception);
                 }
-                NetApiEasyDAClient.CheckException(exception);
+                NetApiEasyDAClient.CheckException(exception, false);
                 // freeHandleForSucceded is passed as the succeeded-remove flag, so successfully
                 // removed items are also taken out of both maps only in that case. subscription:
                 // null unbinds them.
@@ -1000,7 +1001,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 RaiseMessages(cacheEventArgs);
 
                 if (itemsToModify.Any()) {
-                    AddTask(() => ModifyItems(itemsToModify), NetApiEasyDAClient.SharedParameters.Topic.TopicRetrialDelay);
+                    AddTask(() => ModifyItems(itemsToModify), NetApiEasyDAClient.SharedParameters.Client.TopicRetrialPeriod);
                 }
             }
         }
@@ -1037,7 +1038,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                         128,
                         itemsWorkDa.ToArray(), out exception);
                 }
-                NetApiEasyDAClient.CheckException(exception);
+                NetApiEasyDAClient.CheckException(exception, false);
                 ParseResult(
                     results, exception, itemsToModify,
                     false, false, false,
@@ -1097,7 +1098,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                     }
                 }
             }
-            NetApiEasyDAClient.CheckException(exception);
+            NetApiEasyDAClient.CheckException(exception, false);
             // On failure every member item receives the error, and false stops the item-level
             // changes for this subscription.
             if (exception != null) {
@@ -1141,7 +1142,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                         // Only results whose client handle belongs to this batch are processed, so
                         // stray or duplicate results cannot change other items.
                         if (!ReferenceEquals(item, null) && itemsToWork.Contains(itemIdentifier.ClientHandle)) {
-                            OperationResult operationResult = NetApiEasyToOpcNetApi.ToOperationResult(itemIdentifier, item.State);
+                            OperationResult operationResult = NetApiEasyToOpcNetApi.ToOperationResult(itemIdentifier, item.State, null, NetApiEasyToOpcNetApi.SubscriptionOperationErrorCode, false);
                             if (operationResult.Succeeded) {
                                 if (saveItem) {
                                     item.SaveItem(itemIdentifier as Item);
@@ -1288,7 +1289,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             bool itemNotReturned,
             [CanBeNull] NetApiCacheEventArgs cacheEventArgs)
         {
-            RaiseMessage(opcItem, NetApiEasyToOpcNetApi.ToOperationResult(null, opcItem.State, exception, itemNotReturned: itemNotReturned), false, cacheEventArgs);
+            RaiseMessage(opcItem, NetApiEasyToOpcNetApi.ToOperationResult(null, opcItem.State, exception, NetApiEasyToOpcNetApi.SubscriptionOperationErrorCode, itemNotReturned: itemNotReturned), false, cacheEventArgs);
         }
 
         private void RaiseMessage(

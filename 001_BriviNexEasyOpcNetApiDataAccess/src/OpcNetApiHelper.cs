@@ -57,7 +57,7 @@ internal static class OpcNetApiHelper
             if (exception == null)
             {
                 // A missing or wrongly sized result array is turned into an exception so every
-                // argument gets a failed result rather than an out-of-range index.
+                // argument gets a failed result; with an exception the array is not indexed.
                 if (itemValueResults == null)
                     exception = new OperationException(Resource1.OpcNetApiHelper_ReadMultipleItemsFromOneServer_NoResultsReturns_Text);
                 else if (itemValueResults.Length != argumentCount) // Some server does this
@@ -67,7 +67,7 @@ internal static class OpcNetApiHelper
             // Set the results
             for (int i = 0; i < argumentCount; i++)
                 unresolvedArguments[i].SetValueResult(
-                    itemValueResults == null ? null : itemValueResults[i],
+                    exception != null ? null : itemValueResults[i],
                     waitForGoodQuality, setExceptionIfNoGoodQuality, exception, operationErrorCode);
 
             // Without waiting, one pass is final even for items left not Done.
@@ -111,7 +111,7 @@ internal static class OpcNetApiHelper
 
         // Set the results
         for (int i = 0; i < argumentCount; i++)
-            unresolvedArguments[i].SetResult(identifiedResults == null ? null : identifiedResults[i], exception, operationErrorCode);
+            unresolvedArguments[i].SetResult(exception != null ? null : identifiedResults[i], exception, operationErrorCode);
     }
 
     // ReSharper disable once UnusedParameter.Global
