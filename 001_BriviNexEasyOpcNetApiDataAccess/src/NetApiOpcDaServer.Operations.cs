@@ -242,7 +242,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             Call(true, server =>
             {
                 server.CancelSubscription(subscription);
-                return true;
+                return subscription;
             }, out exception);
         }
 
