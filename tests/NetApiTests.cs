@@ -196,5 +196,18 @@ namespace NSTalreTo.Tests
             EasyDAItemChangedEventArgs e;
             Assert.False(changes.TryTake(out e, TimeSpan.FromMilliseconds(300)));
         }
+
+        // EasyDAClient, which MainModule creates, reaches the licence check before the engine; with
+        // no licence on this machine its operations are refused.
+        [Fact]
+        public void EasyDAClientIsRefusedByTheLicence()
+        {
+            ServerDescriptor server = Server("Licensed");
+            Write(server, "Count", 1);
+            var arguments = new DAReadItemArguments(server, new DAItemDescriptor("Count"), DAReadParameters.Default);
+
+            using (var client = new EasyDAClient())
+                Assert.Throws<InvalidOperationException>(() => client.ReadMultipleItems(new[] { arguments }));
+        }
     }
 }
