@@ -119,6 +119,166 @@ namespace BriviNex.EasyOpc.DataAccess
                 return ResourceManager.GetString("DAPropertyIdConverter_ConvertTo_NotADAPropertyId", resourceCulture);
             }
         }
+
+        internal static string DAItemMapping_SetResult_DAVtqResult_LinkingTarget_Null
+        {
+            get
+            {
+                return ResourceManager.GetString("DAItemMapping_SetResult_DAVtqResult_LinkingTarget_Null", resourceCulture);
+            }
+        }
+
+        internal static string DAItemMapping_SetResult_OperationResult_LinkingTarget_Null
+        {
+            get
+            {
+                return ResourceManager.GetString("DAItemMapping_SetResult_OperationResult_LinkingTarget_Null", resourceCulture);
+            }
+        }
+
+        internal static string DAMapper_DeferredMapNode_NotConfigured
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMapper_DeferredMapNode_NotConfigured", resourceCulture);
+            }
+        }
+
+        internal static string DAMapper_ObtainItemVtq_QualityIsNull
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMapper_ObtainItemVtq_QualityIsNull", resourceCulture);
+            }
+        }
+
+        internal static string DAMapper_ObtainItemVtq_TimestampIsNull
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMapper_ObtainItemVtq_TimestampIsNull", resourceCulture);
+            }
+        }
+
+        internal static string DAMapper_ObtainItemVtq_TimestampLocalIsNull
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMapper_ObtainItemVtq_TimestampLocalIsNull", resourceCulture);
+            }
+        }
+
+        internal static string DAMapper_ObtainVtq_VtqIsNull
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMapper_ObtainVtq_VtqIsNull", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingContext_ExpandNodeTemplate_Errors
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingContext_ExpandNodeTemplate_Errors", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAFolderAttribute_Precludes_MetaMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAFolderAttribute_Precludes_MetaMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAFolderAttribute_Precludes_DAPropertyAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAFolderAttribute_Precludes_DAPropertyAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAFolderAttribute_Precludes_DAMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAFolderAttribute_Precludes_DAMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAFolderAttribute_Precludes_DAItemAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAFolderAttribute_Precludes_DAItemAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAItemAttribute_Precludes_MetaMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAItemAttribute_Precludes_MetaMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAItemAttribute_Precludes_DAPropertyAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAItemAttribute_Precludes_DAPropertyAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAItemAttribute_Precludes_DAMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAItemAttribute_Precludes_DAMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAPropertyAttribute_Precludes_MetaMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAPropertyAttribute_Precludes_MetaMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAPropertyAttribute_Precludes_DAMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAPropertyAttribute_Precludes_DAMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DANodeAttribute_Precludes_MetaMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DANodeAttribute_Precludes_MetaMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DANodeAttribute_Precludes_DAMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DANodeAttribute_Precludes_DAMemberAttribute", resourceCulture);
+            }
+        }
+
+        internal static string DAMappingProvider_DAMemberAttribute_Precludes_MetaMemberAttribute
+        {
+            get
+            {
+                return ResourceManager.GetString("DAMappingProvider_DAMemberAttribute_Precludes_MetaMemberAttribute", resourceCulture);
+            }
+        }
     }
 
     #endregion

@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 using BriviNex.BaseLib.LiveMapping;
 using BriviNex.BaseLib.Runtime;
 using BriviNex.BaseLib.Testing;
-using Resource1 = BriviNex.EasyOpc.DataAccess.DataAccessStrings;
+using Resource1 = BriviNex.EasyOpc.DataAccess.Resource1;
 
 
 namespace BriviNex.EasyOpc.DataAccess.LiveMapping

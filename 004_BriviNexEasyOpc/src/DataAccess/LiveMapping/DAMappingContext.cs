@@ -73,6 +73,21 @@ namespace BriviNex.EasyOpc.DataAccess.LiveMapping
 		}
 
 		/// <summary>
+		/// Copy constructor.
+		/// </summary>
+		/// <param name="template">The mapping context to copy.</param>
+		[SuppressMessage("Microsoft.Design", "CA1062:ValidateArgumentsOfPublicMethods")]
+		public DAMappingContext([NotNull] DAMappingContext template)
+			: base(template)
+		{
+			GroupParameters = template.GroupParameters;
+			NodePathTemplateString = template.NodePathTemplateString;
+			ItemIdTemplateString = template.ItemIdTemplateString;
+			NodeDescriptor = template.NodeDescriptor;
+			ReadParameters = template.ReadParameters;
+		}
+
+		/// <summary>
 		/// Determines whether two mapping contexts are equal.
 		/// </summary>
 		/// <param name="left">The first mapping context.</param>
