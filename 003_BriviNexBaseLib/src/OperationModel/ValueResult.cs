@@ -129,6 +129,15 @@ namespace BriviNex.BaseLib.OperationModel
 
 
         /// <summary>
+        /// Copies another value result, as the typed results do when they are built from an untyped one.
+        /// </summary>
+        internal ValueResult([NotNull] ValueResult valueResult)
+            : this(valueResult.State, valueResult.Exception, valueResult.ErrorCode, valueResult.Value)
+        {
+        }
+
+
+        /// <summary>
         /// Constructor for serialization.
         /// </summary>
         /// <param name="info">

@@ -119,6 +119,15 @@ namespace BriviNex.BaseLib.OperationModel.Generic
 
 
         /// <summary>
+        /// Converts a non-generic result; its value must be null or a T.
+        /// </summary>
+        internal ValueResult([NotNull] ValueResult valueResult)
+            : this(valueResult.State, valueResult.Exception, valueResult.ErrorCode, valueResult.Value)
+        {
+        }
+
+
+        /// <summary>
         /// Constructor for serialization.
         /// </summary>
         /// <param name="info">
