@@ -144,16 +144,16 @@ namespace NS_TalreTo
                         WriteToEventLog("ForcedeviceRead set to " + Conversions.ToString(bForcedeviceRead), EventLogEntryType.Information);
                     }
                     // This compares the configured separator with the separator of the current
-                    // culture. When they differ, the thread switches to en-US and
-                    // oNumberFormatInfo gets the configured separator with no group separator.
-                    // Nothing shown passes oNumberFormatInfo to a conversion.
+                    // culture. When they differ, the thread switches to en-US. oNumberFormatInfo
+                    // gets the configured separator with no group separator; incoming fields are
+                    // parsed with it.
                     if (Operators.CompareString(NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, sNumberDecimalSeparator, false) != 0)
                     {
                         WriteToEventLog("Set NumberDecimalSeparator to " + sNumberDecimalSeparator + " as a decimal separator.", EventLogEntryType.Information);
                         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
-                        oNumberFormatInfo.NumberDecimalSeparator = sNumberDecimalSeparator;
-                        oNumberFormatInfo.NumberGroupSeparator = "";
                     }
+                    oNumberFormatInfo.NumberDecimalSeparator = sNumberDecimalSeparator;
+                    oNumberFormatInfo.NumberGroupSeparator = "";
                 }
                 // which are the correct LocalHost settings?
                 if (GetLocalIpV4(ref sLocalIPAdress) == false) WriteToEventLog("No valid ip4 address configured", EventLogEntryType.Error);
@@ -248,10 +248,11 @@ namespace NS_TalreTo
                             asWriteInfo[unchecked(asWriteInfo.Length - 1)].iOrder = Conversions.ToInteger(objXmlNode.Attributes.GetNamedItem("Order").Value);
                             asWriteInfo[unchecked(asWriteInfo.Length - 1)].iDigits = Conversions.ToInteger(objXmlNode.Attributes.GetNamedItem("Digits").Value);
                             asWriteInfo[unchecked(asWriteInfo.Length - 1)].sFormat = "0";
-                            // Digits = 2 with "." as separator gives the format "0.##", so 3.14159
-                            // is sent as 3.14 and 3.0 as 3. Digits <= 0 gives "0", which rounds to
-                            // an integer.
-                            if (asWriteInfo[unchecked(asWriteInfo.Length - 1)].iDigits > 0) asWriteInfo[unchecked(asWriteInfo.Length - 1)].sFormat = asWriteInfo[unchecked(asWriteInfo.Length - 1)].sFormat + sNumberDecimalSeparator + new string('#', asWriteInfo[unchecked(asWriteInfo.Length - 1)].iDigits);
+                            // Digits = 2 gives the format "0.##", so 3.14159 is sent as 3.14 and
+                            // 3.0 as 3; the "." of a format stands for the decimal separator that
+                            // oNumberFormatInfo gives. Digits <= 0 gives "0", which rounds to an
+                            // integer.
+                            if (asWriteInfo[unchecked(asWriteInfo.Length - 1)].iDigits > 0) asWriteInfo[unchecked(asWriteInfo.Length - 1)].sFormat = asWriteInfo[unchecked(asWriteInfo.Length - 1)].sFormat + "." + new string('#', asWriteInfo[unchecked(asWriteInfo.Length - 1)].iDigits);
 
                             // The highest Order sets how many fields every outgoing line has. Gaps
                             // in the numbering become empty fields. The value is boxed as object,
@@ -299,9 +300,10 @@ namespace NS_TalreTo
                 // one takes longer than the period.
                 if (!bReadWrite & asWriteInfo.Length > 0) oWriteTimer = new Timer(new TimerCallback(HandleWriteRequestOnSocket), null, 1000, iWriteFrequency);
                 // The process runs until a line is entered on the console. The reader thread is
-                // not a background thread and is never stopped here.
+                // not a background thread, so the process is ended here, which stops it.
                 System.Console.ReadLine();
                 ExitGracefully(null, null);
+                Environment.Exit(0);
             }
             catch (Exception exc)
             {
@@ -367,12 +369,13 @@ namespace NS_TalreTo
             int i;
             stackTrace = new StackTrace(oException, true);
             // The frames come from the exception, not from this method. File and line are empty or
-            // 0 when no debug symbols are present.
+            // 0 when no debug symbols are present, and the method is empty for a frame that has
+            // none (Mono gives such frames for runtime wrappers).
             for (i = 0; i <= stackTrace.GetFrames().Length - 1; i++)
             {
                 StackFrame frame = stackTrace.GetFrame(i);
                 if (Operators.CompareString(info, "", false) != 0) info = info + "\r\n";
-                info = string.Concat(new string[] { info, "File: ", Path.GetFileName(frame.GetFileName()), ": Method: ", frame.GetMethod().ToString(), ", Line: ", Conversions.ToString(frame.GetFileLineNumber()) });
+                info = string.Concat(new string[] { info, "File: ", Path.GetFileName(frame.GetFileName()), ": Method: ", frame.GetMethod()?.ToString(), ", Line: ", Conversions.ToString(frame.GetFileLineNumber()) });
             }
             sMsg = sMsg + "\r\n" + oException.Message + "\r\n" + info;
             Console.WriteLine(sMsg);
@@ -486,11 +489,10 @@ namespace NS_TalreTo
                                         int iLeadingStringPos = Strings.InStrRev(Strings.Left(sReceived, iCrlfPos), sReadLeadingString, -1, CompareMethod.Binary);
                                         if (iCrlfPos > iLeadingStringPos & iLeadingStringPos > 0) // check message
                                         {
-                                            // The third argument is a length, not an end position.
-                                            // Starting at the leading string, this takes iCrlfPos
-                                            // characters, which can run past the CRLF into later
-                                            // data.
-                                            string sMessageReceived = Strings.Mid(sReceived, iLeadingStringPos, iCrlfPos);
+                                            // The third argument is a length: the message runs
+                                            // from the leading string up to, not including, the
+                                            // CRLF.
+                                            string sMessageReceived = Strings.Mid(sReceived, iLeadingStringPos, iCrlfPos - iLeadingStringPos);
                                             Console.WriteLine(sMessageReceived);
                                             // The kept remainder starts at the CR of the consumed
                                             // CRLF. The next message is then searched for after
@@ -509,7 +511,7 @@ namespace NS_TalreTo
                                                     // as the raw string. An Order past the end of the
                                                     // line only logs to the console, and the tag keeps
                                                     // its previous value.
-                                                    if (Versioned.IsNumeric(sParseStringArray[asReadInfo[j].iOrder])) asReadInfo[j].dValue = Conversions.ToDouble(sParseStringArray[asReadInfo[j].iOrder]);
+                                                    if (double.TryParse(sParseStringArray[asReadInfo[j].iOrder], NumberStyles.Float, oNumberFormatInfo, out double dNumber)) asReadInfo[j].dValue = dNumber;
                                                     else
                                                     {
                                                         asReadInfo[j].dValue = sParseStringArray[asReadInfo[j].iOrder];
@@ -719,7 +721,7 @@ namespace NS_TalreTo
                     // Every field, including the first, is preceded by the separator. With leading
                     // "S", separator "," and values 1.5, NaN and 2, the line is "S,1.5,,2" plus
                     // the trailing string.
-                    if (!double.IsNaN(dMachSendArray[iCnt4])) sToSend = sToSend + sListSeparator + dMachSendArray[iCnt4].ToString(sFormatArray[iCnt4]);
+                    if (!double.IsNaN(dMachSendArray[iCnt4])) sToSend = sToSend + sListSeparator + dMachSendArray[iCnt4].ToString(sFormatArray[iCnt4], oNumberFormatInfo);
                     else
                     {
                         sToSend += sListSeparator;
