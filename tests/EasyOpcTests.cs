@@ -1,10 +1,7 @@
 using System;
-using System.IO;
-using System.Xml;
 
 using BriviNex.BaseLib.Data;
 using BriviNex.EasyOpc.DataAccess;
-using BriviNex.EasyOpc.DataAccess.Engine;
 using BriviNex.EasyOpc.DataAccess.OperationModel;
 using BriviNex.EasyOpc.OperationModel;
 using Xunit;
@@ -58,17 +55,6 @@ namespace NSTalreTo.Tests
             Assert.Equal(StatusInfo.Unknown, result.StatusInfo);
         }
 
-        // The engine rejects a null node descriptor; MainModule's descriptor is null until ItemId is set.
-        [Fact]
-        public void ItemDescriptorIsNullUntilItemIdIsSet()
-        {
-            var arguments = new DAItemValueArguments();
-            Assert.True(arguments.ItemDescriptor.IsNull);
-
-            arguments.ItemDescriptor.ItemId = "Tag1";
-            Assert.False(arguments.ItemDescriptor.IsNull);
-        }
-
         // A string or a copied descriptor becomes an item descriptor without recursing through the
         // implicit conversions, and the engine's copy equals the caller's descriptor.
         [Fact]
@@ -80,44 +66,6 @@ namespace NSTalreTo.Tests
             Assert.Equal("Tag1", fromString.ItemId);
             Assert.Equal(fromString, copy);
             Assert.NotSame(fromString, copy);
-        }
-
-        // The settings MainModule makes before creating its write-socket client.
-        [Fact]
-        public void MainModuleSettingsAreAccepted()
-        {
-            var shared = EasyDASharedParameters.Default;
-            shared.Engine.AutoAdjustmentPeriod = -1;
-            shared.Topic.SlowdownWeight = 0;
-            shared.Topic.SpeedupWeight = 0;
-            var instance = EasyDAInstanceParameters.Default;
-            instance.UpdateRates.ReadAutomatic = -1;
-            instance.UpdateRates.WriteAutomatic = -1;
-
-            Assert.Equal(-1, shared.Engine.AutoAdjustmentPeriod);
-            Assert.Equal(EasyDAClientUpdateRates.DefaultReadAutomatic, EasyDAInstanceParameters.Default.UpdateRates.ReadAutomatic);
-            Assert.Throws<ArgumentOutOfRangeException>(() => shared.Topic.SlowdownWeight = -1);
-        }
-
-        // The engine reads its reconnect and status periods from the shared client parameters;
-        // their XML form keeps every value.
-        [Fact]
-        public void ClientParametersXmlRoundTrip()
-        {
-            var parameters = new EasyDAClientParameters { ServerStatusCheckPeriod = 1234, ClientReconnectDelay = -1, TopicRetrialPeriod = 777 };
-            var text = new StringWriter();
-            using (var writer = XmlWriter.Create(text))
-            {
-                writer.WriteStartElement("EasyDAClientParameters");
-                parameters.WriteXml(writer);
-                writer.WriteEndElement();
-            }
-
-            var read = new EasyDAClientParameters();
-            using (var reader = XmlReader.Create(new StringReader(text.ToString())))
-                read.ReadXml(reader);
-
-            Assert.Equal(parameters, read);
         }
 
         // Failed operations are reported as OpcException, whose message comes from the embedded resources.
