@@ -251,8 +251,9 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
         {
             if (_disposed)
                 return;
-            // The lock order is _links then _serverLock; ServerStatusRecognize also takes
-            // _serverLock before _links.
+            // The status timer lock is taken first, as ServerStatusRecognize takes it, so a status
+            // check that is running and Dispose never wait for each other.
+            lock (_timerServerStatusLock)
             lock (_links)
             {
                 // Avoid multiple disposing...
