@@ -106,6 +106,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
             // The flag is set before taking the lock, so public calls that test it without locking
             // return at once instead of queuing behind the dispose.
             _canceled = true;
+            lock (_privateActionLock)
             lock (this) {
                 Dispose(true);
             }
@@ -335,9 +336,9 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 // queue.
                 _tasks.Add(new TickCountWithPeriod(tickCount, delay), task, ifSameKeyInsertBefore);
 
-                // The timer is armed only when the queue goes from empty to one entry. With more
-                // entries, OnTimer already re-arms it for the earliest one.
-                if (_tasks.Count == 1) {
+                // The timer is armed when the new action is the earliest in the queue. Otherwise,
+                // OnTimer already re-arms it for the earliest one.
+                if ((_tasks.Count == 1) || ReferenceEquals(_tasks.ElementAt(0).Value, task)) {
                     lock (_timerLock) {
                         // A period of -1 makes this a one-shot; OnTimer decides when the next tick
                         // happens.
