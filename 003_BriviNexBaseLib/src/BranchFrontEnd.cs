@@ -69,12 +69,11 @@ namespace BriviNex.BaseLib
             if (String.IsNullOrEmpty(nodeName))
                 return;
             IBranchBackEnd branchBackEndNew = BranchBackEnd.AddBranch(nodeName);
+            // The setter also recreates the back-ends of the new branch's nodes.
             branch.BranchBackEnd = branchBackEndNew;
             // AddNew is keyed by front-end, so each front-end branch maps to at most one back-end
             // at a time.
             _branchBackEndDictionary.AddNew(branch, branchBackEndNew);
-            // Also handle the new branch's nodes.
-            branch.OnAllNodesAdded();
         }
 
         private void AddLeafBackEnd([NotNull] LeafFrontEnd leaf)
@@ -95,9 +94,9 @@ namespace BriviNex.BaseLib
 
         void DetachAllNodes()
         {
-            // Only nodes that have a back-end entry are detached; an attached node with an empty
-            // name keeps its handlers.
-            NodesInDictionaries.ForEach(DetachNode);
+            // Nodes that have a back-end entry and all current nodes are detached, so a node with
+            // an empty name is attached only once when the contents are added again.
+            NodesInDictionaries.Concat(Nodes).ForEach(DetachNode);
         }
 
         private void DetachNode([NotNull] Node oldNode)
