@@ -92,14 +92,14 @@ public IEnumerable<Type> GetAddableLeafTypes(object parentNode)
 }
 
 /// <summary>
-/// Reports no children even though BrowseLeaves returns every member.
+/// Reports children whenever the enum has members, matching what BrowseLeaves returns.
 /// </summary>
 public void HasChildren(object parentNode, out bool parentHasChildren, out IEnumerable<Exception> exceptions)
 {
     CodeContract.Requires<ArgumentNullException>(parentNode != null, "parentNode");
 
     // The code
-    parentHasChildren = false;
+    parentHasChildren = Enum.GetValues(typeof(TEnum)).Length > 0;
     exceptions = Enumerable.Empty<Exception>();
 }
 
