@@ -191,15 +191,15 @@ namespace BriviNex.BaseLib.Browsing
         {
             Contract.Requires<ArgumentNullException>(node != null, "node");
 
-            // When originals are kept, every node counts as a leaf, even true base branches.
+            // When originals are kept, every base leaf counts as a leaf, even a promoted one.
             if (!this.KeepOriginalLeaves)
             {
                 // It must be a base leaf, which was not transformed to branch
-                return !ShouldTransformType(node.GetType());
+                return base.IsLeaf(parentNode, node) && !ShouldTransformType(node.GetType());
             }
 
             // It can be either a leaf in base Browseable when not transformed, or a transformed branch
-            return true;
+            return base.IsLeaf(parentNode, node);
         }
 
         /// <summary>The types to be transformed to branches.</summary>
