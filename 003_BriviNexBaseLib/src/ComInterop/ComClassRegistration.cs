@@ -757,12 +757,12 @@ public partial class ComClassRegistration: INotifyPropertyChanged, ISupportIniti
         // Register reference
         clsidRegistryKey.SetValue("", Clsid.ToString("B"));
 
-        // With no ProgId, any existing CurVer value is removed. Passing false means no exception
-        // is thrown when the value is absent.
+        // With no ProgId, any existing CurVer subkey is removed. Passing false means no exception
+        // is thrown when the subkey is absent.
         if (string.IsNullOrEmpty(ProgId))
-            clsidRegistryKey.DeleteValue("CurVer", false);
+            versionIndependentProgIdRegistryKey.DeleteSubKeyTree("CurVer", false);
         else
-            clsidRegistryKey.SetValue("CurVer", ProgId);
+            versionIndependentProgIdRegistryKey.CreateSubKey("CurVer").SetValue("", ProgId);
     }
 
     /// <summary>
