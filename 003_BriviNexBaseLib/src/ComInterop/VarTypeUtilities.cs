@@ -107,10 +107,9 @@ namespace BriviNex.BaseLib.ComInterop
 				// Handle array
 				VarType primitiveVarType = varType.GetElementType();
 				Type primitiveType = TypeFromPrimitiveVarType(primitiveVarType);
-				// MakeArrayType(1) builds a rank-1 array type rather than a plain vector. Matching
-				// that against a type such as int[] may fail, because the two types can compare
-				// unequal.
-				return primitiveType.MakeArrayType(1);
+				// MakeArrayType() builds a plain vector type, which compares equal to a type such
+				// as int[].
+				return primitiveType.MakeArrayType();
 			}
 			else
 			{
