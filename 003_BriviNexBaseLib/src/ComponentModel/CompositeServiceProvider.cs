@@ -148,10 +148,10 @@ namespace BriviNex.BaseLib.ComponentModel
                     // Cells with no service do not belong to any compositor.
                     if (service != null)
                     {
-                        // The indexer throws if the type has no entry, so this relies on a
-                        // non-null cell existing only for a type that GetService has already
-                        // registered in the dictionary.
-                        IInterfaceCompositor composedService = _serviceCompositorDictionary[serviceType];
+                        // A type with no entry has no compositor, so there is nothing to remove
+                        // the service from.
+                        IInterfaceCompositor composedService;
+                        _serviceCompositorDictionary.TryGetValue(serviceType, out composedService);
                         if (composedService != null)
                         {
                             bool removed = composedService.Remove(service);
