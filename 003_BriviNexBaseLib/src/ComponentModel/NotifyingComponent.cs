@@ -172,13 +172,14 @@ namespace BriviNex.BaseLib.ComponentModel
                 return;
 
             // This installs the component's context as the current context of the calling thread
-            // and leaves it there after Raise returns, so a null SynchronizationContext property
-            // also clears any context the caller had.
+            // only briefly; the caller's own context is restored right after it is read back.
+            SynchronizationContext previousContext = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(this.SynchronizationContext);
 
             // After the previous line this reads back the component's own context, so the choice
             // between direct and posted delivery follows the property value.
             SynchronizationContext syncContext = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(previousContext);
 
             // With no context the handler runs synchronously on the raising thread before Raise
             // returns, and its exceptions go to CallbackError.
