@@ -103,8 +103,14 @@ public abstract class CumulativePointSubscriber : PointActor, IPointSubscriber
         lock (Serialize)
         {
             wrapped = _handleManager.GetObject(handle);
-            // Value throws if the wrapper is still null, which happens when a subscription made
-            // while frozen is unsubscribed before thaw.
+            // A subscription made while frozen has no real handle before thaw; it is dropped from
+            // the pending subscribe records instead.
+            if (IsFrozen && !wrapped.Wrapped.HasValue)
+            {
+                _subscribeDictionary.Remove(handle);
+                _handleManager.FreeExistingHandle(handle);
+                return;
+            }
             realHandle = wrapped.Wrapped.Value;
 
             if (IsFrozen)
