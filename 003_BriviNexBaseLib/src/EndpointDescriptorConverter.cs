@@ -39,10 +39,10 @@ namespace BriviNex.BaseLib
             object value)
         {
             string valueAsString = value as string;
-            // An empty string creates an ObjectDescriptor, not an EndpointDescriptor. Any other
+            // An empty string creates an EndpointDescriptor. Any other
             // input goes to the base converter.
             if ((valueAsString != null) && (valueAsString == ""))
-                return new ObjectDescriptor();
+                return new EndpointDescriptor();
             return base.ConvertFrom(context, culture, value);
         }
         #endregion
