@@ -77,8 +77,8 @@ namespace BriviNex.BaseLib.Extensions
 
         /// <summary>
         /// Walks the name and applies FormatElementaryTypeName only to the segments that start the
-        /// string or follow an opening bracket. Segments after a closing bracket are left as they
-        /// are. For example, with Unqualified, "System.Collections.Generic.List`1[System.Int32]"
+        /// string or follow an opening bracket or a comma. Segments after a closing bracket are left
+        /// as they are. For example, with Unqualified, "System.Collections.Generic.List`1[System.Int32]"
         /// gives "List`1[Int32]".
         /// </summary>
         [NotNull]
@@ -93,7 +93,7 @@ namespace BriviNex.BaseLib.Extensions
             {
                 // Both indexes are searched again from offset on every pass, so the nearest
                 // bracket of either kind decides where the segment ends.
-                var innerBeginIndex = typeName.IndexOfAny(new char[] { '[', '{', '<', '(' }, offset);
+                var innerBeginIndex = typeName.IndexOfAny(new char[] { '[', '{', '<', '(', ',' }, offset);
                 var innerEndIndex = typeName.IndexOfAny(new char[] { ']', '}', '>', ')' }, offset);
                 // With no bracket left, the segment runs to the end of the string and the loop
                 // stops.
