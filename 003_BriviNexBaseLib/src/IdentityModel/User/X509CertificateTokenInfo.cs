@@ -177,15 +177,16 @@ namespace BriviNex.BaseLib.IdentityModel.User
 		public override int GetHashCode()
 		{
 			// Overflow is expected, so unchecked keeps a checked build from throwing. Example:
-			// with hash values f for FileName and p for Password, the result is (f * 397) ^ p.
+			// with hash values f for FileName, p for Password and k for the flags value, the
+			// result is (((f * 397) ^ p) * 397) ^ k.
 			unchecked
 			{
 				var result = 0;
-				// KeyStorageFlags is left out of both the hash and MembersEqual, so instances that
-				// differ only in their flags count as equal; because the fields are mutable,
-				// changing one while the instance is a dictionary key makes it unreachable.
+				// KeyStorageFlags is part of both the hash and MembersEqual; because the fields are
+				// mutable, changing one while the instance is a dictionary key makes it unreachable.
 				result = (result * 397) ^ FileName.GetHashCode();
 				result = (result * 397) ^ Password.GetHashCode();
+				result = (result * 397) ^ (int) KeyStorageFlags;
 				return result;
 			}
 		}
@@ -459,7 +460,8 @@ namespace BriviNex.BaseLib.IdentityModel.User
 
 			// The comparison is ordinal and case-sensitive, so file paths that differ only in
 			// letter case are not equal even where the file system treats them as the same file.
-			return string.Equals(FileName, other.FileName) && string.Equals(Password, other.Password);
+			return string.Equals(FileName, other.FileName) && string.Equals(Password, other.Password) &&
+				KeyStorageFlags == other.KeyStorageFlags;
 		}
 
 		/// <summary>
