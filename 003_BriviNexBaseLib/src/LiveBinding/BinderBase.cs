@@ -93,11 +93,10 @@ public abstract class BinderBase: AbstractBinder
         if (bindingBase != null)
         {
             Type bindingType = binding.GetType();
-            // The test runs from each supported type toward the binding's runtime type, so a
-            // binding of a subclass of a supported type is rejected unless that subclass is itself
-            // listed or derived from it; any non-BindingBase binding falls through to the
-            // exception below.
-            if (GetBindingTypes().Any(type => type.IsSameOrSubclassOf(bindingType)))
+            // The binding's runtime type is tested against each supported type, so a binding of
+            // a subclass of a supported type is accepted; any non-BindingBase binding falls
+            // through to the exception below.
+            if (GetBindingTypes().Any(type => bindingType.IsSameOrSubclassOf(type)))
             {
                 DetachBinding(bindingBase);
                 return;
