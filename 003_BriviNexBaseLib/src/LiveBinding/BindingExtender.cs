@@ -799,8 +799,9 @@ public class BindingExtender : Component, IExtenderProvider, ISupportInitialize
 
         // This goes through the Online setter; because _initializing is already false,
         // OnOnlineChanged also pushes the state to every provider. If the value is unchanged, the
-        // setter returns early and providers keep their current state.
+        // setter returns early, so the state is pushed to every provider explicitly as well.
         Online = DesignMode? OnlineDesign : OnlineRuntime;
+        SetProvidersOnline(Online);
     }
 
     [TypeConverter(typeof(ExpandableObjectConverter))]
