@@ -573,6 +573,8 @@ namespace BriviNex.BaseLib.LiveBinding
         {
             // Retrieve the value
             var linkingTarget = pointBinding.CurrentLinkingTarget;
+            if (linkingTarget == null)
+                return true;
             try
             {
                 // Failures to read the source value or to set the argument are reported through
@@ -987,15 +989,15 @@ namespace BriviNex.BaseLib.LiveBinding
         private void SubscribePoint(
             [NotNull] IPointSubscriber pointSubscriber, OperationKey operationKey, OperationValue operationValue)
         {
-            // Bindings are marked subscribed before the subscriber call. If Subscribe throws, they
-            // stay marked while no handle is stored.
-            operationValue.BindingList.ForEach(binding => binding.IsSubscribed = true);
-
+            // Bindings are marked subscribed only after the subscriber call succeeds and its
+            // handle is stored.
             var subscriptionHandle = pointSubscriber.Subscribe(operationValue,
                 operationKey.Point, operationKey.Parameters, operationValue.Arguments);
             // One handle is stored per point and parameter pair. SubscriptionCount counts these
             // handles, and Connectivity cannot be changed while any are held.
             _subscriptionHandleDictionary.AddNew(operationKey, subscriptionHandle);
+
+            operationValue.BindingList.ForEach(binding => binding.IsSubscribed = true);
         }
 
         private void UnsubscribePoint(
