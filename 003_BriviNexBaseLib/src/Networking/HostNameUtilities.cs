@@ -90,7 +90,7 @@ namespace BriviNex.BaseLib.Networking
 
             // Any name that matches this machine's DNS name, in any letter case, or a local alias,
             // is replaced by "localhost".
-            if (IsThisComputerName(hostName))
+            if (IsLocal(hostName) || IsThisComputerName(hostName))
             {
                 return LocalhostName;
             }
