@@ -1199,7 +1199,9 @@ namespace BriviNex.BaseLib
             }
             else
             {
-                this.ClsidString = "";
+                // When the change comes from ProgId, the CLSID already set is kept.
+                if (_updatingProgId == 0)
+                    this.ClsidString = "";
                 this.ProgId = _serverClass;
             }
         }
