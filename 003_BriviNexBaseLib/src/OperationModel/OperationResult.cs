@@ -53,6 +53,10 @@ namespace BriviNex.BaseLib.OperationModel
         [NotNull]
         private static readonly OperationResultFormatter OperationResultFormatter = new OperationResultFormatter();
 
+        // Shared by ReadXmlElement and WriteXmlElement; this constructor overload is not cached by the framework.
+        [NotNull]
+        private static readonly XmlSerializer StateXmlSerializer = new XmlSerializer(typeof(object), null, null, new XmlRootAttribute("State"), XmlNs);
+
         /// <summary>
         /// Initializes operation result with default values.
         /// </summary>
@@ -567,8 +571,7 @@ namespace BriviNex.BaseLib.OperationModel
             if (reader.IsStartElement("State", XmlNs))
             {
                 // The element name and namespace must match those used in WriteXmlElement.
-                XmlSerializer xmlSerializer = new XmlSerializer(typeof(object), null, null, new XmlRootAttribute("State"), XmlNs);
-                State = xmlSerializer.Deserialize(reader);
+                State = StateXmlSerializer.Deserialize(reader);
             }
         }
 
@@ -590,8 +593,7 @@ namespace BriviNex.BaseLib.OperationModel
             // State
             if (State != null)
             {
-                XmlSerializer xmlSerializer = new XmlSerializer(typeof(object), null, null, new XmlRootAttribute("State"), XmlNs);
-                xmlSerializer.Serialize(writer, State);
+                StateXmlSerializer.Serialize(writer, State);
             }
         }
 
