@@ -258,11 +258,22 @@ namespace BriviNex.BaseLib.OperationModel
         [DefaultValue(null)]
         public object Value
         {
-            // A plain auto-property: the setter does not call CheckValue, so no type check is made
-            // on assignment.
-            get;
-            set;
+            // The setter calls CheckValue, so a derived class can check the value type on
+            // assignment.
+            get { return this.valueField; }
+            set
+            {
+                CheckValue(value);
+                this.valueField = value;
+            }
         }
+
+
+        /// <summary>
+        /// Backing store of the Value property.
+        /// </summary>
+
+        private object valueField;
 
 
         /// <summary>
