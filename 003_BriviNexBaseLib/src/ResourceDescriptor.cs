@@ -740,7 +740,8 @@ namespace BriviNex.BaseLib
                 }
 
                 Scheme = value.Left(indexOfColon);
-                Authority = value.Mid(indexOfColon + 1);
+                string authority = value.Mid(indexOfColon + 1);
+                Authority = authority.StartsWith(@"//", StringComparison.Ordinal) ? authority.Mid(2) : authority;
             }
         }
 
@@ -891,7 +892,7 @@ namespace BriviNex.BaseLib
                 if (_updatingUri != 0)
                     return;
 
-                if (value == _uri)
+                if (value == _uri && (value == null || value.ToString() == _uri.ToString()))
                     return;
                 BeginUpdatingUri();
                 try
