@@ -151,7 +151,7 @@ public sealed class Crc32 : HashAlgorithm
         Contract.Requires<ArgumentNullException>(hash != null, nameof(hash));
         Contract.Requires<ArgumentException>(hash.Length == 4, "Hash code size must be 4 bytes long.");
 
-        uint value = BitConverter.ToUInt32(hash, 0);
+        uint value = ((uint)hash[0] << 24) | ((uint)hash[1] << 16) | ((uint)hash[2] << 8) | hash[3];
         return value;
     }
 
