@@ -95,7 +95,7 @@ public class MonitorLock : IDisposable
         {
             // Exits only if this instance entered; Monitor.Exit must run on the thread that
             // entered, so dispose on the constructing thread.
-            if (_taken)
+            if (disposing && _taken)
                 Monitor.Exit(_obj);
             _disposed = true;
         }
