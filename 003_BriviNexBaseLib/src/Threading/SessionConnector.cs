@@ -274,6 +274,7 @@ namespace BriviNex.BaseLib.Threading
             // Clearing this marks the new attempt as not yet collected, so RetrieveResult calls
             // EndInvoke for it.
             _lastEndConnectCalledOn = null;
+            _lastEndConnectException = null;
         }
 
         [CanBeNull]
@@ -285,9 +286,16 @@ namespace BriviNex.BaseLib.Threading
             if (_lastEndConnectCalledOn == null)
             {
                 // Set before EndInvoke runs, so if EndInvoke throws, the attempt is still marked
-                // as collected and the exception propagates to the caller.
+                // as collected and the thrown exception is stored as its result.
                 _lastEndConnectCalledOn = _connectAsyncResult;
-                PerformOperation("SessionConnector.ConnectFunc", delegate { exception = EndConnect(_connectAsyncResult); });
+                try
+                {
+                    PerformOperation("SessionConnector.ConnectFunc", delegate { exception = EndConnect(_connectAsyncResult); });
+                }
+                catch (Exception e)
+                {
+                    exception = e;
+                }
                 _lastEndConnectException = exception;
             }
             return _lastEndConnectException;
