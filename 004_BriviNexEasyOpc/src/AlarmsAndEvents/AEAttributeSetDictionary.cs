@@ -199,10 +199,15 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
             if (obj == null || GetType() != obj.GetType())
                 return false;
             var other = (AEAttributeSetDictionary)obj;
-            // Entries are compared in enumeration order, so two dictionaries with the same pairs
-            // enumerated in a different order compare unequal. Arrays are compared as sets through
-            // the pair comparer.
-            return this.SequenceEqual(other, new AEAttributeSetKeyValuePairEqualityComparer());
+            // Entries are matched by key, so enumeration order does not matter. Arrays are compared
+            // as sets through the pair comparer.
+            var comparer = new AEAttributeSetKeyValuePairEqualityComparer();
+            return Count == other.Count && this.All(pair =>
+            {
+                long[] otherValue;
+                return other.TryGetValue(pair.Key, out otherValue) &&
+                    comparer.Equals(pair, new KeyValuePair<long, long[]>(pair.Key, otherValue));
+            });
         }
 
         /// <inheritdoc/>
@@ -210,10 +215,10 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         [SuppressMessage("BriviNex.Design", "CX1005:GetHashCodeOnBaseMembers", MessageId = "System.Collections.Generic.Dictionary`2<System.Int64,System.Int64[]>.Values")]
         public override int GetHashCode()
         {
-            // Values.HashCodeOfElements hashes the array objects themselves, not the set semantics
-            // that Equals uses, so this hash does not follow the same rule as Equals for arrays
-            // with equal contents.
-            return Keys.HashCodeOfElements() ^ Values.HashCodeOfElements();
+            // Each pair is hashed with the same set semantics that Equals uses, and combined in an
+            // order-independent way.
+            var comparer = new AEAttributeSetKeyValuePairEqualityComparer();
+            return this.Aggregate(0, (current, pair) => current ^ comparer.GetHashCode(pair));
         }
 
         #endregion
