@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics.Contracts;
+using System.Linq;
 using System.Runtime.InteropServices;
 // ReSharper disable once RedundantUsingDirective
 using System.Runtime.Serialization;
@@ -713,8 +714,8 @@ public sealed class AEConditionState :
         // to GetHashCode, to GetObjectData, to the serialization constructor and to both XML
         // methods.
         var result =
-            instance.SubconditionElements == SubconditionElements &&
-            instance.AttributeValues == AttributeValues &&
+            instance.SubconditionElements.SequenceEqual(SubconditionElements) &&
+            instance.AttributeValues.SequenceEqual(AttributeValues) &&
             instance.ActiveSubcondition == ActiveSubcondition &&
             instance.Enabled == Enabled &&
             instance.Active == Active &&
