@@ -618,17 +618,16 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             // Each long is narrowed to int before boxing for COM, and the high 32 bits are
             // discarded. Example: a stored category 4294967295L is returned as -1. Setting that
-            // boxed int back through this interface throws, because the setter unboxes as uint.
+            // boxed int back through this interface stores 4294967295L again.
             get { return Categories.Select(l => (object) ((int) l)).ToArray(); }
             set
             {
                 Contract.Requires<ArgumentNullException>(value != null, "value");
                 Contract.Requires<ArgumentException>((value == null) || Contract.ForAll(0, value.Length, i => value[i] != null));
-                // COM hands categories over as boxed 32-bit values. Each one is unboxed as uint
-                // and widened to long, so the stored IDs are never negative. The unbox needs the
-                // boxed value to be exactly a uint; a boxed int or long throws
-                // InvalidCastException. Example: a boxed 0xFFFFFFFF becomes 4294967295L, not -1.
-                Categories = value.Select(i => (long) (uint) i).ToArray();
+                // COM hands categories over as boxed 32-bit values. Each one is converted,
+                // reinterpreted as uint and widened to long, so the stored IDs are never negative.
+                // Example: a boxed 0xFFFFFFFF or a boxed -1 becomes 4294967295L, not -1.
+                Categories = value.Select(i => (long) unchecked((uint) Convert.ToInt64(i))).ToArray();
             }
         }
 
@@ -645,8 +644,8 @@ namespace BriviNex.EasyOpc.AlarmsAndEvents
         {
             Contract.Requires<ArgumentNullException>(categoryArray != null, "categoryArray");
             // This uses the same uint-then-long conversion as the Categories setter, so each
-            // element must be a boxed uint or the cast throws.
-            Categories = categoryArray.Select(i => (long) (uint) i).ToArray();
+            // element must be a boxed numeric value.
+            Categories = categoryArray.Select(i => (long) unchecked((uint) Convert.ToInt64(i))).ToArray();
         }
 
         void _AESubscriptionFilter.SetSources(ref object[] nodeDescriptorArray)
