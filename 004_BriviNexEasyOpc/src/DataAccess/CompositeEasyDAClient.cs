@@ -96,7 +96,8 @@ namespace BriviNex.EasyOpc.DataAccess
             // interleave with those operations.
             lock (_synchronizeItemSubscriptions)
             {
-                return SelectClient(handle).IsKnownItemSubscriptionHandle(handle);
+                IEasyDAClient client;
+                return FindClient(handle, out client) && client.IsKnownItemSubscriptionHandle(handle);
             }
         }
 
