@@ -722,7 +722,7 @@ namespace BriviNex.EasyOpc.DataAccess
         {
             // Values that fit in 32 bits, such as -1, read back unchanged.
             get { return (int) NumericalValue; }
-            set { NumericalValue = (uint) value; }
+            set { NumericalValue = value; }
         }
 
         // Forwards to Object.GetType so COM clients can reach the runtime type through the
