@@ -103,11 +103,11 @@ namespace BriviNex.EasyOpc.DataAccess.OperationModel
 
         /// <summary>
         /// Copy constructor: the vtq is copied through DAVtq's copy constructor, and a missing vtq
-        /// becomes DAVtq.Null instead of null, so the copy always has a Vtq.
+        /// stays null in the copy.
         /// </summary>
         internal DAVtqResult([NotNull] DAVtqResult vtqResult)
           : this(vtqResult.State, vtqResult.Exception, vtqResult.ErrorCode,
-              vtqResult.Vtq == null ? DAVtq.Null : new DAVtq(vtqResult.Vtq))
+              vtqResult.Vtq == null ? null : new DAVtq(vtqResult.Vtq))
         {
         }
 
