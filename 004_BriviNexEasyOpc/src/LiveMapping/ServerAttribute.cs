@@ -14,7 +14,7 @@ namespace BriviNex.EasyOpc.LiveMapping
     /// </summary>
     [SuppressMessage("BriviNex.Design", "CX1000:EqualityInDerivedType")]
     [SuppressMessage("BriviNex.Interoperability", "CX1417:ComVisibilityFromInterface")]
-    [AttributeUsage(AttributeTargets.Event | AttributeTargets.Field | AttributeTargets.Method | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Event | AttributeTargets.Field | AttributeTargets.Method | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
     [ComVisible(false)]
     [Tester("BriviNex.UnitTestLib.Testers.DefaultCtorTester, BriviNex.UnitTestLib, Version=5.35.442.1, Culture=neutral, PublicKeyToken=6faddca41dacb409")]
     public sealed class ServerAttribute : Attribute
