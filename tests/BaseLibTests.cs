@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
 
+using BriviNex.BaseLib;
 using BriviNex.BaseLib.Browsing;
+using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.ObjectSpace;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Parsing;
+using BriviNex.BaseLib.Security.Cryptography;
 using BriviNex.BaseLib.Utilities;
 using Xunit;
 
@@ -73,6 +77,76 @@ namespace NSTalreTo.Tests
             Assert.Equal("Success", new OperationResult().ToString());
             Assert.Equal("*** Failure -5 (0xFFFFFFFB): Timed out", new OperationResult(null, new TimeoutException("Timed out"), -5).ToString());
             Assert.Equal("Success; 42 {System.Int32}", new ValueResult(null, 42).ToString());
+        }
+
+        // A VARIANT array type maps back to the plain .NET array type it came from.
+        [Fact]
+        public void ArrayVarTypeGivesPlainArrayType()
+        {
+            Assert.Equal(typeof(int[]), VarTypeUtilities.TypeFromVarType(VarTypeUtilities.VarTypeFromType(typeof(int[]))));
+        }
+
+        // The CRC of an instance is the standard CRC-32, the same as the static Compute gives.
+        [Fact]
+        public void Crc32InstanceGivesTheStandardCrc()
+        {
+            var buffer = System.Text.Encoding.ASCII.GetBytes("123456789");
+
+            using (var crc32 = new Crc32())
+                Assert.Equal(0xCBF43926u, crc32.ComputeCrc(buffer));
+            Assert.Equal(0xCBF43926u, Crc32.Compute(buffer));
+        }
+
+        // A ProgID set on a descriptor that has a CLSID keeps the CLSID.
+        [Fact]
+        public void ProgIdKeepsTheClsid()
+        {
+            var clsid = Guid.NewGuid();
+            var descriptor = new ObjectDescriptor("", clsid) { ProgId = "A.B.1" };
+
+            Assert.Equal(clsid.ToString(), descriptor.ClsidString);
+            Assert.Equal("A.B.1/{" + clsid + "}", descriptor.ObjectId);
+        }
+
+        // A branch with named nodes, added under a branch with a back-end, gets each node mirrored once.
+        [Fact]
+        public void AddedBranchMirrorsItsNodesOnce()
+        {
+            var root = new BranchFrontEnd("root") { BranchBackEnd = new BackEnd() };
+            var branch = new BranchFrontEnd("b");
+            branch.Nodes.Add(new LeafFrontEnd("x"));
+
+            root.Nodes.Add(branch);
+
+            Assert.Equal(new[] { "x" }, ((BackEnd) branch.BranchBackEnd).Names);
+        }
+
+        // A back-end that refuses a name it already holds.
+        private sealed class BackEnd : IBranchBackEnd, ILeafBackEnd
+        {
+            public readonly List<string> Names = new List<string>();
+
+            public string Name { get; private set; } = "";
+
+            public IBranchBackEnd AddBranch(string name) { return Add(name); }
+
+            public ILeafBackEnd AddLeaf(string name) { return Add(name); }
+
+            public void RemoveAllNodes() { Names.Clear(); }
+
+            public void RemoveBranch(string name) { Names.Remove(name); }
+
+            public void RemoveLeaf(string name) { Names.Remove(name); }
+
+            public void Dispose() { }
+
+            private BackEnd Add(string name)
+            {
+                if (Names.Contains(name))
+                    throw new ArgumentException(name);
+                Names.Add(name);
+                return new BackEnd { Name = name };
+            }
         }
     }
 }

@@ -76,5 +76,13 @@ namespace NSTalreTo.Tests
 
             Assert.Contains("-5", exception.Message);
         }
+
+        // A handle that no member of a composite client owns is not known; asking does not throw.
+        [Fact]
+        public void CompositeClientDoesNotKnowAForeignHandle()
+        {
+            using (var client = new CompositeEasyDAClient())
+                Assert.False(client.IsKnownItemSubscriptionHandle(5));
+        }
     }
 }
