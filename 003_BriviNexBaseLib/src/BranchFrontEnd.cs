@@ -507,11 +507,11 @@ namespace BriviNex.BaseLib
         }
 
         /// <summary>
-        /// Called when the first unlock operation succeeds.
+        /// Called when the first lock operation succeeds.
         /// </summary>
-        protected override void OnFirstUnlock()
+        protected override void OnFirstLock()
         {
-            base.OnFirstUnlock();
+            base.OnFirstLock();
             // A fresh list per lock period; anything left from an earlier period is discarded.
             _removedNodes = new NodeCollection();
         }

@@ -57,9 +57,9 @@ namespace BriviNex.BaseLib.ObjectSpace
         public void Lock()
         {
             // Only the 0-to-1 transition calls the hook, so nested Lock calls open one lock
-            // period; the hook's name says unlock, but it runs on the first lock.
+            // period.
             if (Interlocked.Increment(ref _lockCount) == 1)
-                OnFirstUnlock();
+                OnFirstLock();
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace BriviNex.BaseLib.ObjectSpace
         /// <summary>
         /// Called when the first lock operation succeeds.
         /// </summary>
-        protected virtual void OnFirstUnlock()
+        protected virtual void OnFirstLock()
         {
         }
 
