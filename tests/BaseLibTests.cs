@@ -13,7 +13,7 @@ using Xunit;
 
 namespace NSTalreTo.Tests
 {
-    // Rules of the 003 classes (BriviNex.BaseLib) that the program's read and write jobs rest on.
+    // Rules of the BriviNex.BaseLib classes that the program's read and write jobs rest on.
     public class BaseLibTests
     {
         // A failed Contract.Requires<T> throws a T, with the message read from the embedded resources.

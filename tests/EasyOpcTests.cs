@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NSTalreTo.Tests
 {
-    // Rules of the 004 classes (BriviNex.EasyOpc) that the program's read and write jobs rest on.
+    // Rules of the BriviNex.EasyOpc classes that the program's read and write jobs rest on.
     public class EasyOpcTests
     {
         // MainModule logs "has no value" and skips a tag unless Vtq.HasValue; the quality decides.

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace NSTalreTo.Tests
 {
-    // The jobs of IEasyDAClient through the 001 engine (NetApiEasyDAClient, which EasyDAClient joins
+    // The jobs of IEasyDAClient through the engine (NetApiEasyDAClient, which EasyDAClient joins
     // behind the licence) against the in-memory OPC DA server stand-in. Each test has its own
     // ProgID, so its address space is its own.
     public class NetApiTests : IDisposable

@@ -1,6 +1,7 @@
 // Stand-in for the OPC .NET API, namespace Opc: URL, Factory, Server, ConnectData,
 // ServerShutdownEventHandler, NotConnectedException, ResultException, ItemIdentifier, IResult,
-// ResultID and IdentifiedResult. Only the members that 001 calls, written from its callers.
+// ResultID and IdentifiedResult. Only the members that BriviNex.EasyOpc.NetApi.DataAccess calls,
+// written from its callers.
 namespace Opc
 {
     using System;

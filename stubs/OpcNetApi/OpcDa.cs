@@ -1,5 +1,6 @@
 // Stand-in for the OPC .NET API, namespace Opc.Da: the item, value, result, quality, property,
-// browse, status and subscription types. Only the members that 001 calls, written from its callers.
+// browse, status and subscription types. Only the members that BriviNex.EasyOpc.NetApi.DataAccess
+// calls, written from its callers.
 namespace Opc.Da
 {
     using System;

@@ -1,6 +1,7 @@
 // Stand-in for the OPC .NET API's Opc.Da.Server: a connection to an OPC DA server made through a
 // factory. Its calls go to the server the factory connected it to (for OpcCom.Factory the in-memory
-// stand-in server of AddressSpace.cs). Only the members that 001 calls.
+// stand-in server of AddressSpace.cs). Only the members that BriviNex.EasyOpc.NetApi.DataAccess
+// calls.
 namespace Opc.Da
 {
     using System.Collections.Generic;
