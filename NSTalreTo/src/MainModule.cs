@@ -13,7 +13,6 @@ namespace NS_TalreTo
     using System.IO;
     using System.Net;
     using System.Net.Sockets;
-    using System.Runtime.CompilerServices;
     using System.Text;
     using System.Threading;
     using System.Xml;
@@ -24,7 +23,7 @@ namespace NS_TalreTo
         #region Static Fields and Constants
 
         static DAItemValueArguments[] aoOPCReadSocketItemValue;
-        static object oLockObj = RuntimeHelpers.GetObjectValue(new object());
+        static object oLockObj = new object();
         static string sApplicationName = "ZALVERO Communication";
         static string sLogname = "Application";
         static int iReadSocket = 0;
@@ -637,7 +636,7 @@ namespace NS_TalreTo
                     oReadArgs = new DAItemValueArguments();
                     oReadArgs.ServerDescriptor.ServerClass = sOPCServerReadSocket;
                     oReadArgs.ItemDescriptor.ItemId = asReadInfo[z].sOPCTag;
-                    oReadArgs.Value = RuntimeHelpers.GetObjectValue(asReadInfo[z].dValue);
+                    oReadArgs.Value = asReadInfo[z].dValue;
                     Console.WriteLine("        Writing " + oReadArgs.ItemDescriptor.ItemId + "=" + Conversions.ToString(oReadArgs.Value));
                     aoOPCReadSocketItemValue[z] = oReadArgs;
                 }
