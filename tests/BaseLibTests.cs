@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 using BriviNex.BaseLib;
 using BriviNex.BaseLib.Browsing;
 using BriviNex.BaseLib.ComInterop;
+using BriviNex.BaseLib.Connectivity.Point;
+using BriviNex.BaseLib.Console;
 using BriviNex.BaseLib.ObjectSpace;
 using BriviNex.BaseLib.OperationModel;
 using BriviNex.BaseLib.Parsing;
@@ -119,6 +124,86 @@ namespace NSTalreTo.Tests
             root.Nodes.Add(branch);
 
             Assert.Equal(new[] { "x" }, ((BackEnd) branch.BranchBackEnd).Names);
+        }
+
+        // Subscribes cumulated while frozen: one that gets no real handle at thaw unsubscribes
+        // nothing real, and the other its own real handle.
+        [Fact]
+        public void FailedFrozenSubscribeUnsubscribesNothingReal()
+        {
+            var subscriber = new Subscriber();
+            subscriber.Freeze();
+            int good = subscriber.Subscribe(null, "a", "p", "x");
+            int failed = subscriber.Subscribe(null, "fail", "p", "x");
+            subscriber.Thaw();
+
+            subscriber.Unsubscribe(failed);
+            subscriber.Unsubscribe(good);
+
+            Assert.Equal(new[] { 100 }, subscriber.Unsubscribed);
+        }
+
+        // Printing a value: a child in an array that refers back to its parent does not expand
+        // the parent again; an enum on another base type than int offers its constants.
+        [Fact]
+        public void ConsoleDialogPrintsCyclesOnceAndSelectsAByteEnum()
+        {
+            var parent = new TreeNode { Name = "root" };
+            parent.Children = new[] { new TreeNode { Name = "leaf", Parent = parent } };
+            ByteEnum selected = ByteEnum.First;
+
+            string printed = OnConsole("", () => ConsoleDialog.PrintValue("tree", parent));
+            OnConsole("2\n", () => selected = ConsoleDialog.SelectEnum<ByteEnum>("Pick"));
+
+            Assert.Equal(2, Regex.Matches(printed, "Name = ").Count);
+            Assert.Equal(ByteEnum.Second, selected);
+        }
+
+        // Runs an action with the given console input and gives what it wrote.
+        private static string OnConsole(string input, Action action)
+        {
+            TextReader oldIn = Console.In;
+            TextWriter oldOut = Console.Out;
+            var output = new StringWriter();
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetIn(oldIn);
+                Console.SetOut(oldOut);
+            }
+            return output.ToString();
+        }
+
+        private enum ByteEnum : byte { First = 5, Second = 9 }
+
+        private sealed class TreeNode
+        {
+            public string Name { get; set; }
+
+            public TreeNode Parent { get; set; }
+
+            public TreeNode[] Children { get; set; }
+        }
+
+        // Gives real handles from 100 up to the points it subscribes, and none to "fail".
+        private sealed class Subscriber : CumulativePointSubscriber
+        {
+            public readonly List<int> Unsubscribed = new List<int>();
+
+            protected override IEnumerable<int> PerformSubscribes(IEnumerable<SubscribeRecord> subscribes)
+            {
+                return subscribes.Where(record => !"fail".Equals(record.Point)).Select((record, index) => 100 + index).ToList();
+            }
+
+            protected override void PerformUnsubscribes(IEnumerable<int> unsubscribes)
+            {
+                Unsubscribed.AddRange(unsubscribes);
+            }
         }
 
         // A back-end that refuses a name it already holds.

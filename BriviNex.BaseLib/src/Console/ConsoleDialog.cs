@@ -467,10 +467,14 @@ public static class ConsoleDialog
                     Indent();
                     try
                     {
-                        // Elements go through the three-argument PrintValue, which starts a new
-                        // walk with int.MaxValue depth and new, empty stacks. The remaining depth
-                        // and the ancestors of this array do not carry into that walk.
-                        PrintArrayElements(array, withTypes);
+                        // Elements get the depth left for children and the ancestor stacks, like
+                        // properties, so a child that refers back to an ancestor is not expanded.
+                        for (var index = array.GetLowerBound(0); index <= array.GetUpperBound(0); index++)
+                        {
+                            PrintValue(string.Format(CultureInfo.CurrentCulture, Resource1.ArrayIndexFormat, index),
+                                array.GetValue(index), withTypes, maximumDepthForChildren,
+                                labelTextRecursionPreventionStack, valueRecursionPreventionStack);
+                        }
                     }
                     finally
                     {
@@ -818,7 +822,7 @@ public static class ConsoleDialog
         foreach (var fieldInfo in fieldInfos)
         {
             // Get the value of the constant
-            var value = (int)fieldInfo.GetRawConstantValue();
+            var value = Convert.ToInt32(fieldInfo.GetRawConstantValue(), CultureInfo.InvariantCulture);
             // Save enumeration values to value array
             enumValueArray[enumCount] = value;
             // Add a corresponding menu row

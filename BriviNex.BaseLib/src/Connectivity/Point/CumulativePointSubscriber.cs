@@ -103,11 +103,11 @@ public abstract class CumulativePointSubscriber : PointActor, IPointSubscriber
         lock (Serialize)
         {
             wrapped = _handleManager.GetObject(handle);
-            // A subscription made while frozen has no real handle before thaw; it is dropped from
-            // the pending subscribe records instead.
-            if (IsFrozen && !wrapped.Wrapped.HasValue)
+            // A subscription made while frozen has no real handle before thaw, nor one that got
+            // no handle at thaw; it is dropped from the pending subscribe records, if any, instead.
+            if (!wrapped.Wrapped.HasValue)
             {
-                _subscribeDictionary.Remove(handle);
+                _subscribeDictionary?.Remove(handle);
                 _handleManager.FreeExistingHandle(handle);
                 return;
             }
@@ -211,10 +211,8 @@ public abstract class CumulativePointSubscriber : PointActor, IPointSubscriber
         foreach (int handle in _subscribeDictionary.Keys)
         {
             Wrapper<int?> wrapper = _handleManager.GetObject(handle);
-            // The result of MoveNext is not checked. If fewer handles come back than records, the
-            // remaining wrappers receive whatever Current yields.
-            enumerator.MoveNext();
-            wrapper.Wrapped = enumerator.Current;
+            // If fewer handles come back than records, the remaining wrappers get no real handle.
+            wrapper.Wrapped = enumerator.MoveNext() ? enumerator.Current : (int?)null;
         }
 
         // The dictionary is dropped only after every wrapper is updated, so Subscribe calls made
