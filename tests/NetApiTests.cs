@@ -197,6 +197,23 @@ namespace NSTalreTo.Tests
             Assert.False(changes.TryTake(out e, TimeSpan.FromMilliseconds(300)));
         }
 
+        // A subscription to a server that can't be reached reports the failure, and is tried
+        // again after the topic retrial period rather than dropped.
+        [Fact]
+        public void SubscriptionToUnreachableServerIsRetried()
+        {
+            NetApiEasyDAClient.SharedParameters.Client.TopicRetrialPeriod = 100;
+            var changes = new BlockingCollection<EasyDAItemChangedEventArgs>();
+            Subscribe(new ServerDescriptor("otherhost.invalid", "NetApiTests.Retry"), "Level", changes);
+
+            EasyDAItemChangedEventArgs e;
+            for (int attempt = 1; attempt <= 2; attempt++)
+            {
+                Assert.True(changes.TryTake(out e, Wait), "no failure reported for attempt " + attempt);
+                Assert.IsType<NetApiException>(e.Exception);
+            }
+        }
+
         // EasyDAClient, which MainModule creates, reaches the licence check before the engine; with
         // no licence on this machine its operations are refused.
         [Fact]

@@ -686,7 +686,7 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 Exception exception;
                 ItemResult[] results = null;
                 // A failed create leaves subscription null and results null. ParseResult then
-                // reports every item with this exception and marks it permanent error.
+                // reports every item with this exception and marks it for adding again.
                 NetApiOpcDaSubscription subscription = CreateSubscription(subscriptionParameters, out exception);
                 // Stays 0 when no server link was reached. Per-item failure events are raised
                 // immediately only for the Ticks technology; other failed items are only marked
@@ -701,13 +701,14 @@ namespace BriviNex.EasyOpc.NetApi.DataAccess
                 }
                 NetApiEasyDAClient.CheckException(exception, false);
                 // On success, items become active and are bound to the new subscription. Failures
-                // and missing results are marked permanent error and stay in the list.
+                // are marked permanent error and missing results adding error; both stay in the
+                // list, and the retry adds only the latter again.
                 ParseResult(
                     results, exception, itemsToAdd,
                     false, false, false,
                     succededState: NetApiItemSubscriptionState.Active,
                     unsuccededState: NetApiItemSubscriptionState.PermanentError,
-                    unknownState: NetApiItemSubscriptionState.PermanentError,
+                    unknownState: NetApiItemSubscriptionState.AddingError,
                     succededSetSubscription: true,
                     subscription: subscription,
                     unsuccededRaiseMessage: technology == OpcTechnologies.Ticks,
